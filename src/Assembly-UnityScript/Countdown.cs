@@ -1,0 +1,219 @@
+using UnityEngine;
+using System;
+using UnityScript.Lang;
+
+[Serializable]
+public class Countdown : MonoBehaviour
+{
+	[NonSerialized]
+	public static Countdown instance;
+
+	public Texture background;
+
+	public Texture background2x;
+
+	public Texture n3;
+
+	public Texture n32x;
+
+	public Texture n2;
+
+	public Texture n22x;
+
+	public Texture n1;
+
+	public Texture n12x;
+
+	public AudioClip nAudio;
+
+	public AudioClip goAudio;
+
+	public float haloSpeed = 20f;
+
+	private int state;
+
+	private float x;
+
+	private float st;
+
+	private int count;
+
+	private Rect rect;
+
+	private RectOffset offset;
+
+	private Texture current;
+
+	private Texture old;
+
+	private UnityScript.Lang.Array textures;
+
+	private Vector2 pivot;
+
+	private Matrix4x4 matrix;
+
+	private float angle;
+
+	private float diff;
+
+	private float angleInc;
+
+	public virtual void Awake()
+	{
+		Countdown.instance = this;
+		this.SetupTextures();
+		float num = (float)VScreen.width;
+		float num2 = (float)VScreen.height;
+		this.rect = new Rect((float)VScreen.center.x - (float)this.n3.width / 2f, (float)VScreen.center.y - (float)this.n3.height / 2f, (float)this.n3.width, (float)this.n3.height);
+		this.pivot = new Vector2((float)VScreen.center.x, (float)VScreen.center.y);
+		this.matrix = GUI.matrix;
+		this.textures = new UnityScript.Lang.Array();
+		this.textures.push(this.n1);
+		this.textures.push(this.n1);
+		this.textures.push(this.n2);
+		this.textures.push(this.n3);
+	}
+
+	public virtual void SetupTextures()
+	{
+		if (VScreen.retina)
+		{
+			this.background = (!this.background2x) ? this.background : this.background2x;
+			this.n3 = (!this.n32x) ? this.n3 : this.n32x;
+			this.n2 = (!this.n22x) ? this.n2 : this.n22x;
+			this.n1 = (!this.n12x) ? this.n1 : this.n12x;
+		}
+		this.background2x = null;
+		this.n32x = null;
+		this.n22x = null;
+		this.n12x = null;
+	}
+
+	public virtual void Start()
+	{
+	}
+
+	public virtual void Update()
+	{
+		float num = Time.time - this.st;
+		int num2 = this.state;
+		if (num2 != 1)
+		{
+			if (num2 == 2)
+			{
+				if (num >= 0.5f)
+				{
+					this.state = 3;
+					this.st = Time.time;
+					MusicController.instance.PlayLevel();
+				}
+			}
+		}
+		else if (num >= 1f - this.diff)
+		{
+			this.count--;
+			this.st = Time.time;
+			this.diff = 0f;
+			if (this.count == 0)
+			{
+				this.state = 2;
+				Game.instance.started = true;
+				HUD.instance.timer.SetPaused(false);
+				Game.instance.FadeToClear();
+			}
+			else
+			{
+				this.current = (textures[this.count] as Texture);
+				this.old = (textures[this.count + 1] as Texture);
+			}
+			FXController.PlayFX((this.count <= 0) ? this.goAudio : this.nAudio);
+		}
+	}
+
+	public virtual void OnGUI()
+	{
+		float num = Time.time - this.st;
+		int num2 = this.state;
+		if (num2 != 1)
+		{
+			if (num2 == 2)
+			{
+				float alpha = (1f - num * 2f >= 0f) ? (1f - num * 2f) : 0f;
+				Color color = GUI.color;
+				color.a = alpha;
+				GUI.color = (color);
+			}
+		}
+		else
+		{
+			float alpha = 0.5f;
+			Color color = GUI.color;
+			color.a = alpha;
+			GUI.color = (color);
+		}
+		int num3 = this.state;
+		if (num3 == 1 || num3 == 2)
+		{
+			this.angleInc = 0.5f * Time.deltaTime * this.haloSpeed;
+			GUIUtility.RotateAroundPivot(this.angle, this.pivot);
+			GUI.DrawTexture(this.rect, this.background);
+			GUIUtility.RotateAroundPivot(-this.angle, this.pivot);
+			GUIUtility.RotateAroundPivot(-this.angle + this.angleInc, this.pivot);
+			GUI.DrawTexture(this.rect, this.background);
+			GUIUtility.RotateAroundPivot(this.angle - this.angleInc, this.pivot);
+			if (!Game.instance.paused)
+			{
+				this.angle += this.angleInc;
+			}
+		}
+		int num4 = this.state;
+		if (num4 == 1)
+		{
+			float alpha = 1f;
+			Color color = GUI.color;
+			color.a = alpha;
+			GUI.color = (color);
+			GUI.DrawTexture(this.rect, this.current);
+		}
+		float finalAlpha = 1f;
+		Color color2 = GUI.color;
+		color2.a = finalAlpha;
+		GUI.color = (color2);
+	}
+
+	public virtual void Enter()
+	{
+		MusicController.instance.Stop();
+		HUD.instance.timer.SetPaused(true);
+		FXController.PlayFX(this.nAudio);
+		this.current = this.n3;
+		this.old = null;
+		this.count = 3;
+		this.st = Time.time;
+		this.state = 1;
+	}
+
+	public virtual void Exit()
+	{
+		this.state = 0;
+	}
+
+	public virtual bool Done()
+	{
+		return this.state == 3;
+	}
+
+	public virtual bool Counting()
+	{
+		bool result;
+		if (this.state != 1)
+		{
+			result = (this.state == 2);
+		}
+		else
+		{
+			result = true;
+		}
+		return result;
+	}
+}

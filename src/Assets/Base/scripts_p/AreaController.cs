@@ -1,0 +1,142 @@
+using System;
+using UnityScript.Lang;
+using Prelude = UnityScript.Lang.Extensions;
+[Serializable]
+public class AreaController : UnityEngine.MonoBehaviour
+{
+    [NonSerialized] public static UnityScript.Lang.Array areas;
+    [NonSerialized] public static UnityScript.Lang.Array gos;
+    [NonSerialized] public static int areasMask;
+    [NonSerialized] public static bool enableUpdate;
+    [NonSerialized] public static UnityEngine.GameObject activator;
+
+    public bool visibleAtStart;
+
+    [NonSerialized] private int checkMask;
+
+    public virtual void Awake()
+    {
+    }
+
+    public virtual void Start()
+    {
+        this.checkMask = (int) UnityEngine.Mathf.Pow(2f, (float) AreaController.areas.length);
+        AreaController.areas.Push(this);
+        for (int num = 0; num < AreaController.gos.length; num++)
+        {
+            UnityEngine.GameObject gameObject = AreaController.gos[num] as UnityEngine.GameObject;
+            if (!(!gameObject.activeInHierarchy || gameObject == ((UnityEngine.Component) this).gameObject ||
+                  (bool) gameObject.camera || (bool) gameObject.light))
+            {
+                if (!(gameObject.GetComponent<AreaController>() != null ||
+                      gameObject.GetComponent<ExcludeFromAreas>() != null))
+                {
+                    AreaItem areaItem = gameObject.GetComponent<AreaItem>();
+                    if (areaItem == null)
+                    {
+                        areaItem = gameObject.AddComponent<AreaItem>();
+                    }
+
+                    if (!areaItem.excluded)
+                    {
+                        bool value = default(bool);
+                        if (gameObject.GetComponent<UnityEngine.ParticleSystem>() != null)
+                        {
+                            value = ((UnityEngine.Component) this).collider.bounds.Contains(gameObject.transform.position);
+                        }
+                        else if ((bool) gameObject.renderer)
+                        {
+                            value = ((UnityEngine.Component) this).collider.bounds.Intersects(gameObject.renderer.bounds);
+                        }
+                        else if (gameObject.GetComponent<UnityEngine.Animation>() != null ||
+                                 (UnityEngine.Object) gameObject.particleEmitter != (UnityEngine.Object) null)
+                        {
+                            value = ((UnityEngine.Component) this).collider.bounds.Contains(gameObject.transform.position);
+                        }
+
+                        areaItem.mask = areaItem.mask + (!value ? 0 : this.checkMask);
+                    }
+                }
+            }
+        }
+    }
+
+    public virtual void OnTriggerEnter(UnityEngine.Collider other)
+    {
+        bool flag = ((UnityEngine.Component) other).gameObject == AreaController.activator;
+        if (flag)
+        {
+            flag = (AreaController.areasMask & this.checkMask) == 0;
+        }
+
+        if (!flag) return;
+        AreaController.areasMask += this.checkMask;
+        AreaController.UpdateVisibility();
+    }
+
+    public virtual void OnTriggerExit(UnityEngine.Collider other)
+    {
+        bool flag = ((UnityEngine.Component) other).gameObject == AreaController.activator;
+        if (flag)
+        {
+            flag = (AreaController.areasMask & this.checkMask) != 0;
+        }
+
+        if (!flag) return;
+        AreaController.areasMask -= this.checkMask;
+        AreaController.UpdateVisibility();
+    }
+
+    public new void Main() { }
+
+    public static void UpdateVisibility()
+    {
+        if (!AreaController.enableUpdate) return;
+        if (AreaController.areasMask == 0) return;
+        for (int num = 0; num < AreaController.gos.length; num++)
+        {
+            UnityEngine.GameObject gameObject = AreaController.gos[num] as UnityEngine.GameObject;
+            AreaItem areaItem = gameObject.GetComponent<AreaItem>();
+            if (!(areaItem == null || areaItem.excluded || areaItem.mask == 0))
+            {
+                gameObject.SetActive(!((areaItem.mask & AreaController.areasMask) == 0));
+            }
+        }
+    }
+
+    public static void ShowAllAreas()
+    {
+        AreaController.areasMask = 0;
+        for (int num = 0; num < AreaController.areas.length; num++)
+        {
+            AreaController areaController = AreaController.areas[num] as AreaController;
+            AreaController.areasMask += areaController.checkMask;
+        }
+
+        AreaController.UpdateVisibility();
+    }
+
+    public static void ShowOnlyInitialAreas()
+    {
+        AreaController.areasMask = 0;
+        for (int num = 0; num < AreaController.areas.length; num++)
+        {
+            AreaController areaController = AreaController.areas[num] as AreaController;
+            if (areaController.visibleAtStart)
+            {
+                AreaController.areasMask += areaController.checkMask;
+            }
+        }
+
+        AreaController.UpdateVisibility();
+    }
+
+    public static void Init()
+    {
+        AreaController.areas = new UnityScript.Lang.Array();
+        AreaController.gos =
+            new UnityScript.Lang.Array(UnityEngine.Object.FindObjectsOfType(typeof(UnityEngine.GameObject)));
+        AreaController.areasMask = 0;
+        AreaController.enableUpdate = false;
+    }
+}

@@ -1,0 +1,139 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+using Prelude = UnityScript.Lang.Extensions;
+[Serializable]
+public class BetaKit : UnityEngine.MonoBehaviour
+{
+    public string betamark;
+    public UnityEngine.Color color;
+
+    private bool snapshotKeyPressed;
+    private bool messageKeyPressed;
+    private bool showMessage;
+    private UnityEngine.Rect messageRect;
+    private string message;
+    private float alpha;
+    private bool showSaveInfo;
+    private float st;
+    private UnityEngine.Rect saveRect;
+    private UnityEngine.GUIStyle style;
+    private UnityEngine.Rect betaRect;
+    private UnityEngine.Vector2 pivot;
+    private bool cursorToEnd;
+    private UnityEngine.Font font;
+
+    public BetaKit()
+    {
+        this.betamark = "© 2019 CONTOSO STUDIO - BETA VERSION - ONLY FOR TESTING PURPOSES";
+        this.color = UnityEngine.Color.red;
+    }
+
+    public virtual void Start()
+    {
+        int pPU = VScreen.ppu;
+
+        string path = !VScreen.retina ? "Fonts/Arial15" : "Fonts/Arial30";
+        font = UnityEngine.Resources.Load(path) as UnityEngine.Font;
+        this.message = string.Empty;
+        this.messageRect = new UnityEngine.Rect((float) (5 * pPU), VScreen.height - 42 * pPU,
+            VScreen.width - 10 * pPU, (float) (37 * pPU));
+        this.saveRect = new UnityEngine.Rect((float) (5 * pPU), VScreen.height - 64 * pPU, VScreen.width - 10 * pPU,
+            (float) (20 * pPU));
+        this.betaRect = new UnityEngine.Rect(VScreen.width - VScreen.height / 2f - 10 * pPU,
+            VScreen.height / 2f - 10 * pPU, VScreen.height, (float) (20 * pPU));
+        this.pivot = new UnityEngine.Vector2(VScreen.width - 10 * pPU, VScreen.height / 2f);
+        this.alpha = 1;
+        this.style = new UnityEngine.GUIStyle();
+        UnityEngine.GUIStyle style = this.style;
+        style.alignment = UnityEngine.TextAnchor.MiddleCenter;
+    }
+
+    public virtual void Update()
+    {
+        if (!this.showSaveInfo) return;
+        float num = UnityEngine.Time.realtimeSinceStartup - this.st;
+        bool value = default(bool);
+        value = !(num < 0.5f);
+        if (value) this.alpha = 1;
+        value = !(num < 3);
+        if (value) this.showSaveInfo = false;
+        float value2 = default(float);
+        value = !(num < 1);
+        if (!value) return;
+        value2 = 1 - (num - 1) / 2;
+        this.alpha = value2;
+    }
+
+    public virtual void OnGUI()
+    {
+        UnityEngine.GUI.depth = 0;
+        this.style.normal.textColor = this.color;
+        UnityEngine.GUI.skin.font = font;
+        UnityEngine.GUI.skin.settings.cursorFlashSpeed = (float) 1;
+        UnityEngine.GUIUtility.RotateAroundPivot(270, this.pivot);
+        UnityEngine.GUI.Label(this.betaRect, "© 2019 CONTOSO STUDIO - BETA VERSION - ONLY FOR TESTING PURPOSES", this.style);
+        UnityEngine.GUIUtility.RotateAroundPivot(-270, this.pivot);
+        UnityEngine.GUI.color = UnityEngine.Color.white;
+        if (this.showMessage)
+        {
+            UnityEngine.GUI.FocusControl("message");
+            UnityEngine.GUI.SetNextControlName("message");
+            this.message = UnityEngine.GUI.TextArea(this.messageRect, this.message, 1024);
+            UnityEngine.GUI.FocusControl("message");
+            if (!this.cursorToEnd)
+            {
+                UnityEngine.TextEditor editor = UnityEngine.GUIUtility.GetStateObject(typeof(UnityEngine.TextEditor),
+                    UnityEngine.GUIUtility.keyboardControl) as UnityEngine.TextEditor;
+                if (!RuntimeServices.EqualityOperator(editor, null))
+                    editor.MoveCursorToPosition(new UnityEngine.Vector2(5555, 5555));
+                this.cursorToEnd = true;
+            }
+        }
+
+        UnityEngine.Event current = UnityEngine.Event.current;
+        if (current.type == UnityEngine.EventType.KeyUp)
+        {
+            if (current.keyCode == UnityEngine.KeyCode.M && current.control)
+            {
+                this.showMessage = !this.showMessage;
+                if (this.showMessage) UnityEngine.GUI.FocusControl("message");
+                int num = default(int);
+                if (this.showMessage) num = 0;
+                else num = 1;
+                UnityEngine.Time.timeScale = (float) num;
+            }
+
+            if (current.keyCode == UnityEngine.KeyCode.S && current.control)
+            {
+                this.SaveSnapshot();
+                this.alpha = 0;
+                this.showSaveInfo = true;
+                this.st = UnityEngine.Time.realtimeSinceStartup;
+            }
+
+            if (current.keyCode == UnityEngine.KeyCode.Backspace && current.control) this.message = string.Empty;
+        }
+
+        if (!this.showSaveInfo) return;
+        UnityEngine.Color color = UnityEngine.GUI.color;
+        color.a = this.alpha;
+        UnityEngine.GUI.color = color;
+        UnityEngine.GUI.Label(this.saveRect, "SCREENSHOT SAVED", this.style);
+        color = UnityEngine.GUI.color;
+        color.a = 1f;
+        UnityEngine.GUI.color = color;
+    }
+
+    private string SaveSnapshot()
+    {
+        string text = null;
+        text = UnityEngine.Time.time.ToString("f2");
+        text = RuntimeServices.op_Addition(text, ".png");
+        UnityEngine.Application.CaptureScreenshot(RuntimeServices.op_Addition("../../", text));
+        UnityEngine.Debug.Log(text);
+        return text;
+    }
+
+    public new void Main() { }
+}

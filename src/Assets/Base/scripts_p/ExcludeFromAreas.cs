@@ -1,0 +1,8 @@
+using System;
+using UnityScript.Lang;
+using Prelude = UnityScript.Lang.Extensions;
+[Serializable]
+public class ExcludeFromAreas : UnityEngine.MonoBehaviour
+{
+    public new void Main() { }
+}

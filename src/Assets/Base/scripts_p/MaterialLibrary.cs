@@ -1,0 +1,27 @@
+using System;
+using System.Collections;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+using Prelude = UnityScript.Lang.Extensions;
+[Serializable]
+public class MaterialLibrary : UnityEngine.MonoBehaviour
+{
+    [NonSerialized] private static Hashtable materials = new Hashtable();
+
+    public static void AddHDMaterial(UnityEngine.Material material)
+    {
+        MaterialLibrary.materials.Add(((UnityEngine.Object) material).name, material);
+    }
+
+    public static UnityEngine.Material GetHDMaterial(string materialName)
+    {
+        string text = materialName.Substring(0,
+            Prelude.get_length(materialName) - Prelude.get_length(" (Instance)"));
+        text = RuntimeServices.op_Addition(text, "@HD");
+        return !MaterialLibrary.materials.ContainsKey(text)
+            ? null
+            : MaterialLibrary.materials[text] as UnityEngine.Material;
+    }
+
+    public new void Main() { }
+}

@@ -1,0 +1,73 @@
+using System;
+using System.Collections;
+using UnityScript.Lang;
+using Prelude = UnityScript.Lang.Extensions;
+[Serializable]
+public class MaterialSwitcher : UnityEngine.MonoBehaviour
+{
+    [NonSerialized] private static bool switchDone;
+
+    [NonSerialized] private static Hashtable materialsHD;
+
+    public UnityEngine.Material material;
+
+    public UnityEngine.Material materialHD;
+
+    public virtual void Awake()
+    {
+        if (materialsHD == null)
+        {
+            MaterialSwitcher.materialsHD = new Hashtable();
+            MaterialSwitcher.switchDone = false;
+        }
+
+        string name = ((UnityEngine.Object) this.material).name;
+        bool value = default(bool);
+        value = name.EndsWith("@HD");
+        if (value) value = !this.materialHD;
+        if (value)
+        {
+            name = name.Substring(0, Prelude.get_length(name) - Prelude.get_length("@HD"));
+            MaterialSwitcher.materialsHD.Add(name, this.material);
+            return;
+        }
+
+        value = !this.materialHD;
+        if (value) UnityEngine.Debug.LogError("HD Material required.");
+        MaterialSwitcher.materialsHD.Add(name, this.materialHD);
+    }
+
+    public static UnityEngine.Material GetHDMaterial(string materialName)
+    {
+        string key = materialName.Substring(0,
+            Prelude.get_length(materialName) - Prelude.get_length(" (Instance)"));
+        return !MaterialSwitcher.materialsHD.ContainsKey(key)
+            ? null
+            : MaterialSwitcher.materialsHD[key] as UnityEngine.Material;
+    }
+
+    public virtual void Start()
+    {
+        if (MaterialSwitcher.switchDone) return;
+        UnityEngine.GameObject[] array =
+            (UnityEngine.GameObject[]) UnityEngine.Object.FindObjectsOfType(typeof(UnityEngine.GameObject));
+        for (int num = 0; num < array.Length; num++)
+        {
+            UnityEngine.GameObject gameObject = array[num];
+            if (!gameObject.renderer) continue;
+            UnityEngine.Material[] materials = gameObject.renderer.materials;
+            if (materials == null) continue;
+            for (int num2 = 0; num2 < materials.Length; num2++)
+            {
+                UnityEngine.Material hDMaterial =
+                    MaterialSwitcher.GetHDMaterial(((UnityEngine.Object) materials[num2]).name);
+                if (hDMaterial) gameObject.renderer.material = hDMaterial;
+            }
+        }
+
+        MaterialSwitcher.switchDone = true;
+        MaterialSwitcher.materialsHD = null;
+    }
+
+    public new void Main() { }
+}

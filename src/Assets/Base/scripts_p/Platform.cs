@@ -1,0 +1,52 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+using Prelude = UnityScript.Lang.Extensions;
+[Serializable]
+public class Platform : UnityEngine.MonoBehaviour
+{
+    [NonSerialized] public static Platform instance;
+
+    [NonSerialized] public static bool computer;
+
+    [NonSerialized] public static bool mobile;
+
+    [NonSerialized] public static bool mac;
+
+    [NonSerialized] public static bool iPhone;
+
+    [NonSerialized] public static bool iPad;
+
+    [NonSerialized] public static bool windows;
+
+    [NonSerialized] public static bool android;
+
+    public virtual void Awake()
+    {
+        UnityEngine.Object.DontDestroyOnLoad(this);
+        ((UnityEngine.Object) ((UnityEngine.Component) this).gameObject).name = "Platform";
+        Platform.instance = this;
+        this.SetPlatformFromBuildFlags();
+        bool flag = Platform.mac;
+        if (!flag)
+        {
+            flag = Platform.windows;
+        }
+
+        Platform.computer = flag;
+        Platform.mobile = !Platform.computer;
+        string text = !Platform.mac ? string.Empty : "Mac";
+        text = !Platform.iPhone ? text : "iPhone";
+        text = !Platform.iPad ? text : "iPad";
+        text = !Platform.windows ? text : "Windows";
+        text = !Platform.android ? text : "Android";
+        UnityEngine.Debug.Log(RuntimeServices.op_Addition("Platform initialized: ", text));
+    }
+
+    public virtual void SetPlatformFromBuildFlags()
+    {
+        Platform.windows = true;
+    }
+
+    public new void Main() { }
+}

@@ -1,0 +1,16 @@
+using System;
+using UnityScript.Lang;
+using Prelude = UnityScript.Lang.Extensions;
+[Serializable]
+public class Project : UnityEngine.MonoBehaviour
+{
+    public static string GetName()
+    {
+        string dataPath = UnityEngine.Application.dataPath;
+        UnityScript.Lang.Array array =
+            new UnityScript.Lang.Array(dataPath.Split(new char[] {(char) "/"[0]}));
+        return array[array.length - 2] as string;
+    }
+
+    public new void Main() { }
+}

@@ -1,0 +1,41 @@
+using System;
+using System.Collections;
+using UnityScript.Lang;
+using Boo.Lang.Runtime;
+using UnityEngine;
+[Serializable]
+public class RuedaConfig : MonoBehaviour
+{
+	public virtual void Awake()
+	{
+		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(animation);
+		while (enumerator.MoveNext())
+		{
+			object current = enumerator.Current;
+			var i = current as AnimationState;
+			UnityRuntimeServices.Update(enumerator, current);
+			i.speed = 3f;
+		}
+	}
+	public virtual void Main()
+	{
+	}
+}
+[Serializable]
+public class RunSoundAndAnimation : MonoBehaviour
+{
+	public GameObject soundFX;
+	public RunSoundAndAnimation()
+	{
+	}
+	public virtual void OnEnable()
+	{
+		animation.Rewind();
+		animation.Play();
+		soundFX.audio.Stop();
+		soundFX.audio.Play();
+	}
+	public virtual void Main()
+	{
+	}
+}
