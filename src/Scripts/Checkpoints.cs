@@ -48,7 +48,7 @@ public class Checkpoints : MonoBehaviour
 	
 	bool visible;
 
-	class CallableAction : Boo.Lang.ICallable
+	public class CallableAction : Boo.Lang.ICallable
 	{
 		System.Action action;
 

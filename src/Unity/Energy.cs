@@ -61,7 +61,7 @@ public class Energy : MonoBehaviour
 		clipRect = new Rect(0,y,bar.width,bar.height);
 		ex = 422 * retinaScale;
 		ox = -ex;
-		PlayerController.instance.AddCallback(PlayerRestarted);
+		PlayerController.instance.AddCallback(new Checkpoints.CallableAction(PlayerRestarted));
 		style = new GUIStyle();
 		var fontName = "Fonts/SpaceAge" + (!VScreen.retina ? "40" : "80");
 		style.font = (Resources.Load(fontName) as Font);

@@ -275,6 +275,70 @@ public class MenuOption : MonoBehaviour
 		this.ex = ex;
 	}
 	
+	public virtual void SetupTextures()
+	{
+	}
+	
+	public virtual void SetBaseRects(Rect leftRect, Rect centerRect, Rect rightRect)
+	{
+	}
+	
+	public virtual void SetHoverRects(Rect leftHoverRect, Rect centerHoverRect, Rect rightHoverRect)
+	{
+	}
+	
+	public virtual void SetGlowRects(Rect leftGlowRect, Rect centerGlowRect, Rect rightGlowRect)
+	{
+	}
+	
+	public virtual void SetButtonRect(Rect buttonRect)
+	{
+	}
+	
+	public virtual void SetLineOffset(float lineOffset)
+	{
+	}
+	
+	public virtual void SetLineWidth(float lineWidth)
+	{
+	}
+	
+	public virtual Rect GetIconRect()
+	{
+		return default(Rect);
+	}
+	
+	public virtual float GetIconOffsetX()
+	{
+		return 0;
+	}
+	
+	public virtual float GetIconOffsetY()
+	{
+		return 0;
+	}
+	
+	public virtual void SetIconOffsetX(float iconOffsetX)
+	{
+	}
+	
+	public virtual void SetLeftHoverOffsetX(float leftHoverOffsetX)
+	{
+	}
+	
+	public virtual bool IsOddOption()
+	{
+		return false;
+	}
+	
+	public virtual void UpdateText()
+	{
+	}
+	
+	public virtual void UpdateText2()
+	{
+	}
+	
 	public virtual void Main()
 	{
 	}

@@ -26,7 +26,7 @@ public class CameraSwitcher2 : MonoBehaviour {
 		
 		plane = new Plane(transform.up, transform.position);
 		player = PlayerController.instance.Target();
-		PlayerController.instance.AddCallback( this.PlayerRestarted );
+		PlayerController.instance.AddCallback( new Checkpoints.CallableAction(this.PlayerRestarted) );
 	}
 	
 	
