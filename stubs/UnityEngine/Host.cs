@@ -157,7 +157,8 @@ namespace UnityEngine
 		{
 			if (building || !objects.Contains(go.transform.root.gameObject))
 				return;
-			foreach (var b in Behaviours(go, true).ToList())
+			// Children wake before the objects that hold them.
+			foreach (var b in Behaviours(go, true).Reverse().ToList())
 				if (b.gameObject.activeInHierarchy)
 				{
 					if (!b.awoken)

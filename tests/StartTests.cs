@@ -1,0 +1,15 @@
+using Xunit;
+
+public class StartTests
+{
+	[Fact]
+	public void BootMakesTheBasePartsAndTheMainMenuSlidesIn()
+	{
+		using var play = new Play();
+		play.Do("wait 4");
+		foreach (var line in new[] { "Console initialized", "Platform initialized: Windows", "Display initialized", "Mouse initialized", "Keyboard initialized", "Language 'English.txt' loaded.", "Game initialized" })
+			Assert.Contains(line, play.Log);
+		Assert.Equal(new[] { "PLAY", "OPTIONS", "SCORES", "ABOUT", "EXIT" }, play.Labels);
+		Assert.Contains("scene=Menu", play.Do("status"));
+	}
+}
