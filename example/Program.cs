@@ -21,6 +21,7 @@ public static class Program
 		string line;
 		while (!Host.quit && (line = System.Console.ReadLine()) != null)
 			Run(line, System.Console.Out);
+		PlayerPrefs.Save();
 		return 0;
 	}
 

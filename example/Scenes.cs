@@ -96,9 +96,9 @@ public static partial class Scenes
 	public static Menu OptionsMenu(GameObject parent)
 	{
 		var menu = NewMenu("OptionsMenu", parent);
-		Icons(Option<MenuOption1>(menu, "OPTIONS_MUSIC", 0), "on", "off");
-		Icons(Option<MenuOption1>(menu, "OPTIONS_FX", 1), "on", "off");
-		Icons(Option<MenuOption1>(menu, "OPTIONS_CONTROL", 2), "keys", "mouse", "trackpad");
+		Icons(Option<MenuOption1>(menu, "OPTIONS_MUSIC", 0), "MusicOn", "MusicOff");
+		Icons(Option<MenuOption1>(menu, "OPTIONS_FX", 1), "FxOn", "FxOff");
+		Icons(Option<MenuOption1>(menu, "OPTIONS_CONTROL", 2), "Keys", "Mouse", "Trackpad");
 		Option<MenuOption1>(menu, "BACK", 3);
 		return menu;
 	}
@@ -107,10 +107,10 @@ public static partial class Scenes
 	{
 		var menu = NewMenu(name, parent);
 		for (int i = 0; i < 6; i++)
-			Option<MenuOption2>(menu, "LEVEL" + (first + i), i, o => o.level = first + i);
-		Option<MenuOption2>(menu, "BACK", 6, o => o.bottomAligned = true);
+			Icons(Option<MenuOption2>(menu, "LEVEL" + (first + i), i, o => o.level = first + i), "Lock" + (first + i));
+		Icons(Option<MenuOption2>(menu, "BACK", 6, o => o.bottomAligned = true), "BackArrow");
 		if (next)
-			Option<MenuOption2>(menu, "NEXT", 7, o => o.bottomAligned = true);
+			Icons(Option<MenuOption2>(menu, "NEXT", 7, o => o.bottomAligned = true), "NextArrow");
 		return menu;
 	}
 
@@ -124,7 +124,7 @@ public static partial class Scenes
 		for (int i = 0; i < ids.Length; i++)
 			Option<MenuOption1>(main, ids[i], i);
 		var about = NewMenu("AboutMenu", go);
-		Option<AboutOption>(about, "ABOUT_TEXT", 0);
+		Option<AboutOption>(about, "ABOUT_TEXT", 0, o => o.vSpace = 240);
 		Option<MenuOption1>(about, "BACK", 1);
 		Add<MenuSystem1>(go, m =>
 		{

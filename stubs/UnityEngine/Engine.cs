@@ -43,8 +43,8 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width = 1024;
-		public static int height = 768;
+		public static int width = 1440;
+		public static int height = 900;
 		public static bool fullScreen;
 		public static bool showCursor = true;
 		public static int sleepTimeout;
