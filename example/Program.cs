@@ -62,6 +62,7 @@ public static class Program
 			case "status": output.WriteLine(Status()); break;
 			case "click":
 				Input.HostMouseMove(Gui(a[1], a[2]));
+				Frames(1);
 				Input.HostMouseButton(0, true);
 				Frames(1);
 				Input.HostMouseButton(0, false);

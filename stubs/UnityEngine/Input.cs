@@ -153,9 +153,12 @@ namespace UnityEngine
 			touches = touches.Where(t => t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled).ToArray();
 		}
 
-		// A finger down at a point (Unity's screen origin), or moved there if it is down already.
+		// A finger down at a point (Unity's screen origin), or moved there if it is down already. The
+		// first finger moves mousePosition too, as Unity simulates the mouse with touches.
 		public static void HostTouch(int fingerId, Vector2 position)
 		{
+			if (fingerId == 0)
+				mousePosition = new Vector3(position.x, position.y, 0);
 			var list = touches.ToList();
 			int i = list.FindIndex(t => t.fingerId == fingerId);
 			if (i < 0)
