@@ -60,9 +60,11 @@ public static partial class Scenes
 		var level = Make("Level");
 		Box("Suelo1", level, new Vector3(0, -0.5f, 7.5f), new Vector3(8, 1, 25)).layer = 8;
 		Box("Suelo2", level, new Vector3(0, -2.5f, 38), new Vector3(8, 1, 36)).layer = 8;
+		// Obstacles named as DamageController knows them: the box and the nut only sound, the hammer's
+		// head takes ten times the speed it is hit at; rolling down the step is a hard landing.
 		Box("Caja", level, new Vector3(2.5f, 0.5f, 10), Vector3.one);
 		Box("Tuerca", level, new Vector3(-2.5f, -1.5f, 30), Vector3.one);
-		Box("martillo.martillo0", level, new Vector3(2.5f, -1.5f, 38), Vector3.one);
+		Box("martillo.martillo0", level, new Vector3(2.5f, -1.5f, 28), Vector3.one);
 		int count = GameSettings.instance.GetSettingsForLevel(n).checkpoints;
 		for (int i = 0; i < count; i++)
 		{
@@ -83,7 +85,7 @@ public static partial class Scenes
 		Add<GoalController>(goal, g => { g.particles = goalParticles; g.border = border; });
 		Add<AudioSource>(goal);
 		Add<FXController>(goal, f => f.playOnFirstTrigger = true);
-		Add<DeathController>(Box("Death", level, new Vector3(0, 4, 25), new Vector3(40, 32, 80), true));
+		Add<DeathController>(Box("Death", level, new Vector3(0, 7.5f, 25), new Vector3(40, 25, 80), true));
 		Add<AreaController>(Box("Area1", level, new Vector3(0, 0, 8.5f), new Vector3(20, 20, 31), true), a => a.visibleAtStart = true);
 		Add<AreaController>(Box("Area2", level, new Vector3(0, 0, 38), new Vector3(20, 20, 40), true));
 
