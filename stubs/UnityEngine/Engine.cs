@@ -59,7 +59,7 @@ namespace UnityEngine
 		public static string dataPath = Path.Combine(Directory.GetCurrentDirectory(), "Program_Data");
 		public static SystemLanguage systemLanguage = SystemLanguage.English;
 		public static RuntimePlatform platform = RuntimePlatform.WindowsPlayer;
-		public static Func<string> screenText = () => string.Empty;
+		public static Func<string> screenText = () => string.Join("\n", GUI.screen);
 
 		public static int levelCount { get { return Host.sceneCount; } }
 		public static int loadedLevel { get { return Host.loadedLevel; } }
