@@ -36,9 +36,12 @@ public static partial class Scenes
 	{
 		var ball = GameObject.Find("Bolondro");
 
-		// Upper floor: a blower, sound triggers, conveyor arrows, a switch, props that turn or play,
-		// a camera switcher.
+		// Upper floor: a blower, the first checkpoint's flags, sound triggers, conveyor arrows, a
+		// switch, props that turn or play, a camera switcher.
 		Add<ToberaController>(Across("Tobera", root, 3, 2));
+		var checkpoint = (CheckPointController)root.GetComponentInChildren(typeof(CheckPointController));
+		checkpoint.showObject = Prop("BanderaVerde", root, -3.5f, 0.5f, 5.5f);
+		checkpoint.hideObject = Prop("BanderaRoja", root, -3.5f, 0.5f, 6.5f);
 		Add<SoundTrigger_Enter>(Sound(Across("SonidoEntrada", root, 5)), s => s.disparador = ball);
 		Add<SoundTrigger_Exit>(Sound(Across("SonidoSalida", root, 8)), s => s.disparador = ball);
 		var arrows = Across("Flechas", root, 13, 2);

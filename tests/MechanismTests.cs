@@ -22,7 +22,8 @@ public class MechanismTests
 	public void TheUpperFloorBlowsPlaysPushesSwitchesAndTurnsTheCamera()
 	{
 		using var play = LevelTests.Level1();
-		GameObject shown = GameObject.Find("PuenteNuevo"), hidden = GameObject.Find("PuenteViejo");
+		GameObject shown = GameObject.Find("PuenteNuevo"), hidden = GameObject.Find("PuenteViejo"), flag = GameObject.Find("BanderaVerde");
+		Assert.Equal(0, flag.renderer.material.color.a);
 		RollTo(play, 2.8f);
 		float v = Body.velocity.z;
 		play.Do("frames 5");
@@ -33,6 +34,8 @@ public class MechanismTests
 		Assert.False(Playing("SonidoSalida"));
 		RollTo(play, 9.2f);
 		Assert.True(Playing("SonidoSalida"));
+		Assert.InRange(flag.renderer.material.color.a, 0.1f, 0.9f);
+		Assert.Equal(1 - flag.renderer.material.color.a, GameObject.Find("BanderaRoja").renderer.material.color.a, 3);
 		RollTo(play, 12.5f);
 		v = Body.velocity.z;
 		play.Do("frames 5");
@@ -69,6 +72,10 @@ public class MechanismTests
 		Assert.True(bautista.activeSelf && arrows.activeSelf);
 		Assert.Equal(26, bautista.transform.position.z);
 		Assert.True(Get("RestauraBola").animation.isPlaying);
+		var border = Get("Border").transform;
+		var turned = border.rotation;
+		play.Do("frames 3");
+		Assert.True(Quaternion.Angle(turned, border.rotation) > 5);
 		RollTo(play, 25);
 		Assert.False(arrows.activeSelf);
 		RollTo(play, 27.6f);
