@@ -132,6 +132,11 @@ public class MechanismTests
 		var wheel = Get("Rueda").animation;
 		foreach (AnimationState state in wheel)
 			Assert.Equal(3, state.speed);
+		wheel.Play();
+		play.Do("wait 0.2");
+		wheel.SendMessage("ResetAnimation");
+		play.Do("wait 0.2");
+		Assert.True(wheel.isPlaying);
 		var hammer = Get("Martillo");
 		hammer.SendMessage("sonidoPlay");
 		Assert.True(hammer.audio.isPlaying);
