@@ -54,5 +54,8 @@ public class LevelTests
 		play.Do("wait 0.5");
 		Assert.True(Ball.z > z + 0.01f, "z " + z + " -> " + Ball.z);
 		Assert.Equal(0.5f, Ball.y, 2);
+		Assert.Equal(Ball, CameraController2.instance.CamRef().transform.position);
+		Assert.Equal(Ball - new Vector3(0, 0.15f, 0), GameObject.Find("Trail").transform.position);
+		Assert.Equal(Ball - new Vector3(0, 0.25f, 0), GameObject.Find("Shadow").transform.position);
 	}
 }
