@@ -159,7 +159,7 @@ public static partial class Scenes
 			Option<MenuOption5>(menu, "CHECKPOINTS", 3);
 			Option<MenuOption1>(menu, "REPEAT", 4);
 			Option<MenuOption1>(menu, "NEXT", 5);
-			Option<MenuOption2>(menu, "EXIT", 6, o => o.bottomAligned = true);
+			Icons(Option<MenuOption2>(menu, "EXIT", 6, o => { o.bottomAligned = true; o.oddOption = true; }), "ExitArrow");
 		});
 		var options = OptionsMenu(go);
 		Add<MenuSystem2>(go, m =>

@@ -19,7 +19,7 @@ public class EndingTests
 		using var play = LevelTests.Level1();
 		RollToTheGoal(play);
 		Assert.Contains("completed=true", play.Do("status"));
-		Assert.True(new[] { "LEVEL 1 COMPLETED", "REPEAT", "NEXT" }.All(play.Labels.Contains));
+		Assert.True(new[] { "LEVEL 1 COMPLETED", "LEVEL 2 UNLOCKED", "REPEAT", "NEXT" }.All(play.Labels.Contains));
 		Assert.Equal("Music.goalClip", Music.clip.name);
 		var status = GameStatus.instance;
 		Assert.True(status.GetStatusForLevelNumber(1).completed);

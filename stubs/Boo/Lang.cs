@@ -28,7 +28,7 @@ namespace Boo.Lang.Runtime
 			return o is IFormattable f ? f.ToString(null, System.Globalization.CultureInfo.InvariantCulture) : o?.ToString();
 		}
 
-		// Numbers and bools compare by value, whatever their types; other objects by Equals.
+		// Numbers compare by value, whatever their types; bools and other objects by Equals.
 		public static bool EqualityOperator(object a, object b)
 		{
 			if (a == null || b == null)
@@ -38,6 +38,6 @@ namespace Boo.Lang.Runtime
 			return a.Equals(b);
 		}
 
-		static bool IsNumber(object o) { return o is bool || o is IConvertible c && c.GetTypeCode() >= TypeCode.Char && c.GetTypeCode() <= TypeCode.Decimal; }
+		static bool IsNumber(object o) { return o is IConvertible c && c.GetTypeCode() >= TypeCode.Char && c.GetTypeCode() <= TypeCode.Decimal; }
 	}
 }
