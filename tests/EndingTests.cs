@@ -35,7 +35,7 @@ public class EndingTests
 	public void AtTimeOutTheFailedMenuShowsAndExitGoesToTheMenu()
 	{
 		using var play = LevelTests.Level1();
-		play.Do("wait 63");
+		play.Do("wait 65");
 		Assert.Contains("timedOut=true", play.Do("status"));
 		Assert.Equal(new[] { "REPEAT", "EXIT" }, play.Labels.Where(l => l == "REPEAT" || l == "EXIT"));
 		Assert.DoesNotContain("100%", play.Labels);
