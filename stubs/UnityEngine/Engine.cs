@@ -97,7 +97,6 @@ namespace UnityEngine
 		}
 
 		public static void Log(object message) { Write(message, LogType.Log); }
-		public static void LogWarning(object message) { Write(message, LogType.Warning); }
 		public static void LogError(object message) { Write(message, LogType.Error); }
 		public static void LogException(Exception exception) { Write(exception, LogType.Exception); }
 	}
@@ -133,15 +132,12 @@ namespace UnityEngine
 			}
 		}
 
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static string GetString(string key) { return GetString(key, string.Empty); }
 		public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out var v) ? v : defaultValue; }
 		public static void SetString(string key, string value) { Values[key] = value; }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return Values.TryGetValue(key, out var v) && int.TryParse(v, out var n) ? n : defaultValue; }
 		public static void SetInt(string key, int value) { Values[key] = value.ToString(); }
-		public static void DeleteKey(string key) { Values.Remove(key); }
-		public static void DeleteAll() { Values.Clear(); }
 
 		public static void Save()
 		{

@@ -9,7 +9,6 @@ namespace UnityEngine
 {
 	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 
 	public class Texture : Object
 	{
@@ -52,12 +51,8 @@ namespace UnityEngine
 		public Font font;
 		public int fontSize;
 		public GUIStyleState normal = new GUIStyleState();
-		public GUIStyleState hover = new GUIStyleState();
-		public GUIStyleState active = new GUIStyleState();
 		public TextAnchor alignment;
 		public bool wordWrap;
-		public RectOffset padding = new RectOffset();
-		public FontStyle fontStyle;
 
 		public GUIStyle() { }
 		public GUIStyle(GUIStyle other)
@@ -106,7 +101,6 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, object> states = new Dictionary<string, object>();
 		public static int keyboardControl;
-		public static int hotControl;
 
 		public static void RotateAroundPivot(float angle, Vector2 pivotPoint)
 		{
@@ -153,7 +147,6 @@ namespace UnityEngine
 		static string focusedControl;
 		public static Color color = Color.white;
 		public static Color contentColor = Color.white;
-		public static Color backgroundColor = Color.white;
 		public static int depth;
 		public static Matrix4x4 matrix = Matrix4x4.identity;
 		public static GUISkin skin = new GUISkin();
@@ -265,7 +258,6 @@ namespace UnityEngine
 
 		public static void SetNextControlName(string name) { nextControlName = name; }
 		public static void FocusControl(string name) { focusedControl = name; }
-		public static string GetNameOfFocusedControl() { return focusedControl ?? string.Empty; }
 
 		public static string TextArea(Rect position, string text, int maxLength) { return TextArea(position, text, maxLength, skin.textArea); }
 		public static string TextArea(Rect position, string text, int maxLength, GUIStyle style)

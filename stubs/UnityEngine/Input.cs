@@ -37,7 +37,6 @@ namespace UnityEngine
 		public KeyCode keyCode;
 		public char character;
 		public bool control;
-		public bool shift;
 		public int button;
 		public Vector2 mousePosition;
 		public Vector2 delta;
@@ -63,16 +62,9 @@ namespace UnityEngine
 		public static bool multiTouchEnabled;
 		public static Vector2 mouseScrollDelta;
 
-		public static int touchCount { get { return touches.Length; } }
-		public static Touch GetTouch(int index) { return touches[index]; }
-		public static bool GetKey(KeyCode key) { return held.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-		public static bool anyKey { get { return held.Count > 0; } }
 		public static bool anyKeyDown { get { return down.Count > 0 || buttonsDown.Any(b => b); } }
 		public static bool GetMouseButton(int button) { return buttons[button]; }
-		public static bool GetMouseButtonDown(int button) { return buttonsDown[button]; }
-		public static bool GetMouseButtonUp(int button) { return buttonsUp[button]; }
 
 		public static float GetAxis(string axisName)
 		{
@@ -87,7 +79,6 @@ namespace UnityEngine
 			return 0;
 		}
 
-		public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
 
 		static Vector2 GuiPoint() { return new Vector2(mousePosition.x, Screen.height - mousePosition.y); }
 

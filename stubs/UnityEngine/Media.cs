@@ -24,7 +24,6 @@ namespace UnityEngine
 		public float volume = 1;
 		public float pitch = 1;
 		public float minDistance = 1;
-		public float maxDistance = 500;
 		public float panLevel = 1;
 		bool playing;
 		bool paused;
@@ -65,15 +64,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void UnPause()
-		{
-			if (paused)
-			{
-				paused = false;
-				since = Time.realtimeSinceStartup;
-			}
-		}
-
 		public AudioClip lastOneShot;
 		public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { lastOneShot = clip; }
@@ -98,7 +88,6 @@ namespace UnityEngine
 	public class Animation : Behaviour, IEnumerable
 	{
 		public AnimationClip clip;
-		public bool playAutomatically = true;
 		public WrapMode wrapMode;
 		public List<AnimationState> states = new List<AnimationState>();
 		AnimationState playingState;
@@ -127,8 +116,6 @@ namespace UnityEngine
 				return playingState.time + (Time.time - since) * playingState.speed < playingState.length;
 			}
 		}
-
-		public bool IsPlaying(string name) { return isPlaying && playingState.name == name; }
 
 		public bool Play() { return Play(null); }
 
@@ -171,7 +158,6 @@ namespace UnityEngine
 		public void Stop() { isPlaying = false; }
 		public void Pause() { isPaused = true; }
 		public void Clear() { }
-		public void Emit(int count) { }
 	}
 
 	public class ParticleEmitter : Component
@@ -179,12 +165,10 @@ namespace UnityEngine
 		public bool emit = true;
 		public bool useWorldSpace;
 		public bool enabled = true;
-		public void ClearParticles() { }
 	}
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60;
 		public float depth;
 		public Rect rect = new Rect(0, 0, 1, 1);
 
@@ -204,14 +188,11 @@ namespace UnityEngine
 			}
 		}
 
-		public static Camera[] allCameras { get { return Object.FindObjectsOfType(typeof(Camera)).Cast<Camera>().ToArray(); } }
 	}
 
 	public class Light : Behaviour
 	{
 		public Color color = Color.white;
-		public float intensity = 1;
-		public float range = 10;
 	}
 
 	public class Shader : Object
@@ -238,16 +219,11 @@ namespace UnityEngine
 
 		public void SetTextureOffset(string propertyName, Vector2 offset) { textureOffsets[propertyName] = offset; }
 		public Vector2 GetTextureOffset(string propertyName) { return textureOffsets.TryGetValue(propertyName, out var o) ? o : Vector2.zero; }
-		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-		public void SetColor(string propertyName, Color value) { color = value; }
-		public Color GetColor(string propertyName) { return color; }
 	}
 
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		public bool castShadows = true;
-		public bool receiveShadows = true;
 		public Material[] sharedMaterials = new Material[0];
 		public Vector3 size = Vector3.one;
 		bool instanced;

@@ -85,12 +85,6 @@ namespace UnityEngine
 				array.SetValue(found[i], i);
 			return (Object[])array;
 		}
-
-		public static Object FindObjectOfType(Type type)
-		{
-			var all = FindObjectsOfType(type);
-			return all.Length > 0 ? all[0] : null;
-		}
 	}
 
 	public class GameObject : Object
@@ -254,18 +248,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-
-		public static GameObject FindWithTag(string tag)
-		{
-			return Host.objects.FirstOrDefault(go => !go.destroyed && go.activeInHierarchy && go.tag == tag);
-		}
-
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			return Host.objects.Where(go => !go.destroyed && go.activeInHierarchy && go.tag == tag).ToArray();
-		}
 	}
 
 	public class Component : Object
@@ -321,7 +303,6 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		public void Main() { }
-		public bool useGUILayout = true;
 		public static void print(object message) { Debug.Log(message); }
 	}
 
@@ -365,8 +346,6 @@ namespace UnityEngine
 		}
 
 		public Transform root { get { return parentValue == null ? this : parentValue.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
 		public Transform Find(string name)
@@ -395,7 +374,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return parentValue == null ? localScale : Vector3.Scale(parentValue.lossyScale, localScale); } }
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
@@ -413,12 +391,10 @@ namespace UnityEngine
 
 		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
 		public Vector3 TransformDirection(float x, float y, float z) { return TransformDirection(new Vector3(x, y, z)); }
-		public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
 
 		public void Rotate(Vector3 eulerAngles) { localRotation = localRotation * Quaternion.Euler(eulerAngles); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 		public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
-		public void Translate(Vector3 translation) { position += rotation * translation; }
 		public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position); }
 		public void LookAt(Transform target) { LookAt(target.position); }
 	}

@@ -16,7 +16,6 @@ namespace UnityEngine
 	{
 		public float mass = 1;
 		public float drag;
-		public float angularDrag = 0.05f;
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
 		public bool useGravity = true;
@@ -46,8 +45,6 @@ namespace UnityEngine
 			velocity = angularVelocity = Vector3.zero;
 		}
 
-		public void WakeUp() { sleeping = false; }
-		public bool IsSleeping() { return sleeping; }
 
 		internal void Integrate(float dt)
 		{
