@@ -89,10 +89,12 @@ public class MechanismTests
 		Assert.True(Get("Suelo_mov_lateral3").animation.isPlaying);
 		RollTo(play, 41.6f);
 		Assert.True(Playing("Campana"));
-		play.Do("key P", "wait 1", "key Backspace", "wait 2");
+		play.Do("key P", "wait 1", "key Backspace", "wait 3");
 		Assert.False(rail.renderer.enabled);
 		Assert.True(arrows.activeSelf);
 		Assert.False(bautista.activeSelf);
+		Assert.Equal(0, Get("PuenteNuevo").renderer.material.color.a);
+		Assert.Equal(1, Get("PuenteViejo").renderer.material.color.a);
 	}
 
 	static string Energy(Play play) { return play.Labels.First(l => l.EndsWith("%")); }

@@ -21,13 +21,11 @@ namespace UnityEngine
 		public static float timeScale = 1f;
 		public static float fixedDeltaTime = 1f / 60f;
 		public static float maximumDeltaTime = 1f / 3f;
-		public static int frameCount;
 		internal static float fixedTime;
 		internal static bool inFixed;
 
 		internal static void Advance()
 		{
-			frameCount++;
 			realtimeSinceStartup += unscaledDeltaTime;
 			deltaTime = unscaledDeltaTime * timeScale;
 			time += deltaTime;
@@ -37,7 +35,6 @@ namespace UnityEngine
 		{
 			time = deltaTime = realtimeSinceStartup = fixedTime = 0;
 			timeScale = 1f;
-			frameCount = 0;
 		}
 	}
 

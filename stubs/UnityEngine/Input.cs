@@ -22,9 +22,7 @@ namespace UnityEngine
 	{
 		public int fingerId;
 		public Vector2 position;
-		public Vector2 deltaPosition;
 		public float deltaTime;
-		public int tapCount;
 		public TouchPhase phase;
 	}
 
@@ -137,7 +135,6 @@ namespace UnityEngine
 			events.Clear();
 			for (int i = 0; i < touches.Length; i++)
 			{
-				touches[i].deltaPosition = Vector2.zero;
 				if (touches[i].phase == TouchPhase.Began || touches[i].phase == TouchPhase.Moved)
 					touches[i].phase = TouchPhase.Stationary;
 			}
@@ -153,9 +150,9 @@ namespace UnityEngine
 			var list = touches.ToList();
 			int i = list.FindIndex(t => t.fingerId == fingerId);
 			if (i < 0)
-				list.Add(new Touch { fingerId = fingerId, position = position, phase = TouchPhase.Began, tapCount = 1, deltaTime = Time.unscaledDeltaTime });
+				list.Add(new Touch { fingerId = fingerId, position = position, phase = TouchPhase.Began, deltaTime = Time.unscaledDeltaTime });
 			else
-				list[i] = new Touch { fingerId = fingerId, position = position, deltaPosition = position - list[i].position, phase = TouchPhase.Moved, tapCount = 1, deltaTime = Time.unscaledDeltaTime };
+				list[i] = new Touch { fingerId = fingerId, position = position, phase = TouchPhase.Moved, deltaTime = Time.unscaledDeltaTime };
 			touches = list.ToArray();
 		}
 

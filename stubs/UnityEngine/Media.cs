@@ -19,7 +19,6 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool mute;
 		public bool loop;
-		public bool playOnAwake = true;
 		public bool ignoreListenerVolume;
 		public float volume = 1;
 		public float pitch = 1;
@@ -63,10 +62,6 @@ namespace UnityEngine
 				paused = true;
 			}
 		}
-
-		public AudioClip lastOneShot;
-		public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { lastOneShot = clip; }
 	}
 
 	public class AnimationClip : Object
@@ -150,13 +145,10 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public bool isPlaying;
-		public bool isPaused;
 		public bool loop = true;
-		public bool playOnAwake = true;
 		public float duration = 1f;
-		public void Play() { isPlaying = true; isPaused = false; }
+		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void Pause() { isPaused = true; }
 		public void Clear() { }
 	}
 
@@ -195,16 +187,9 @@ namespace UnityEngine
 		public Color color = Color.white;
 	}
 
-	public class Shader : Object
-	{
-		public static Shader Find(string name) { return new Shader { name = name }; }
-	}
-
 	public class Material : Object
 	{
 		public Color color = Color.white;
-		public Texture mainTexture;
-		public Shader shader;
 		public Dictionary<string, Vector2> textureOffsets = new Dictionary<string, Vector2>();
 
 		public Material() { }
@@ -212,8 +197,6 @@ namespace UnityEngine
 		{
 			name = source.name;
 			color = source.color;
-			mainTexture = source.mainTexture;
-			shader = source.shader;
 			textureOffsets = new Dictionary<string, Vector2>(source.textureOffsets);
 		}
 

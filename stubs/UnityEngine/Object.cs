@@ -210,13 +210,6 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-		{
-			SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-			foreach (Transform child in transform)
-				child.gameObject.BroadcastMessage(methodName, value, options);
-		}
-
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
@@ -225,9 +218,6 @@ namespace UnityEngine
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-
-		public bool CompareTag(string tag) { return this.tag == tag; }
 
 		public static GameObject Find(string name)
 		{
@@ -267,14 +257,12 @@ namespace UnityEngine
 		public AudioSource audio { get { return owner.audio; } }
 		public Animation animation { get { return owner.animation; } }
 		public ParticleEmitter particleEmitter { get { return owner.particleEmitter; } }
-		public ParticleSystem particleSystem { get { return owner.particleSystem; } }
 
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
 		public Component GetComponent(string type) { return owner.GetComponent(type); }
 		public Component GetComponentInChildren(Type type) { return owner.GetComponentInChildren(type); }
 		public Component[] GetComponents(Type type) { return owner.GetComponents(type); }
-		public bool CompareTag(string tag) { return owner.tag == tag; }
 		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
@@ -395,7 +383,5 @@ namespace UnityEngine
 		public void Rotate(Vector3 eulerAngles) { localRotation = localRotation * Quaternion.Euler(eulerAngles); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 		public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
-		public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position); }
-		public void LookAt(Transform target) { LookAt(target.position); }
 	}
 }

@@ -92,8 +92,6 @@ namespace UnityEngine
 	{
 		public Vector3 point;
 		public Vector3 normal;
-		public Collider thisCollider;
-		public Collider otherCollider;
 	}
 
 	public class Collision
@@ -174,8 +172,8 @@ namespace UnityEngine
 					var point = ob.ClosestPoint(ab.center);
 					nowContacts[(a, o)] = new[]
 					{
-						new Collision { collider = o, rigidbody = other, relativeVelocity = v - ov, contacts = new[] { new ContactPoint { point = point, normal = normal, thisCollider = a, otherCollider = o } } },
-						new Collision { collider = a, rigidbody = body, relativeVelocity = ov - v, contacts = new[] { new ContactPoint { point = point, normal = -normal, thisCollider = o, otherCollider = a } } },
+						new Collision { collider = o, rigidbody = other, relativeVelocity = v - ov, contacts = new[] { new ContactPoint { point = point, normal = normal } } },
+						new Collision { collider = a, rigidbody = body, relativeVelocity = ov - v, contacts = new[] { new ContactPoint { point = point, normal = -normal } } },
 					};
 				}
 			}

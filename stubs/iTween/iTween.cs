@@ -54,8 +54,7 @@ public class iTween : MonoBehaviour
 	{
 		var e = target.transform.eulerAngles;
 		var to = args.Contains("rotation") ? (Vector3)args["rotation"] : new Vector3(Arg(args, "x", e.x), Arg(args, "y", e.y), Arg(args, "z", e.z));
-		var tween = target.AddComponent<iTween>();
-		tween.kind = "rotate";
+		var tween = Add(target, "rotate");
 		tween.rotationFrom = target.transform.rotation;
 		tween.rotationTo = Quaternion.Euler(to);
 		tween.Begin(0, 1, Arg(args, "time", 1), args.Contains("ignoretimescale") && (bool)args["ignoretimescale"]);
@@ -64,10 +63,23 @@ public class iTween : MonoBehaviour
 	// Fades the alpha of the object's renderers' materials, its children's too.
 	public static void FadeTo(GameObject target, float alpha, float time)
 	{
-		var tween = target.AddComponent<iTween>();
-		tween.kind = "alpha";
+		var tween = Add(target, "alpha");
 		var r = target.renderer ?? (Renderer)target.GetComponentInChildren(typeof(Renderer));
 		tween.Begin(r ? r.material.color.a : 1, alpha, time, false);
+	}
+
+	// Stops the tween of that kind still running on the object, as iTween does, then adds the new one.
+	static iTween Add(GameObject target, string kind)
+	{
+		foreach (iTween running in target.GetComponents(typeof(iTween)))
+			if (running.kind == kind)
+			{
+				running.enabled = false;
+				Destroy(running);
+			}
+		var tween = target.AddComponent<iTween>();
+		tween.kind = kind;
+		return tween;
 	}
 
 	void Begin(float from, float to, float time, bool realTime)
