@@ -79,8 +79,8 @@ public class BallController_Accelerometer : MonoBehaviour {
  		else
  		{
  			if (Time.time - st > recalibrationTime) {
- 				odx = dx;
- 				ody = dy;
+ 				odx = - Input.acceleration.y;
+ 				ody = Input.acceleration.x;
  				st = Time.time;
  			}
  		}

@@ -58,4 +58,14 @@ public class LevelTests
 		Assert.Equal(Ball - new Vector3(0, 0.15f, 0), GameObject.Find("Trail").transform.position);
 		Assert.Equal(Ball - new Vector3(0, 0.25f, 0), GameObject.Find("Shadow").transform.position);
 	}
+
+	[Fact]
+	public void ADeviceHeldStillRecalibratesToItsTiltAndPushesNoMore()
+	{
+		using var play = Level1("control=3\n");
+		play.Do("tilt 0.5 0 -1", "wait 2");
+		float z = Ball.z;
+		play.Do("wait 3");
+		Assert.True(Ball.z < z + 0.1f, "z " + z + " -> " + Ball.z);
+	}
 }
