@@ -47,12 +47,13 @@ public class Sprite : UnityEngine.ScriptableObject
             float value = w < this.cropRect.width ? w : this.cropRect.width;
             this.groupRect.width = value;
             UnityEngine.GUI.BeginGroup(this.groupRect);
-            this.drawRect.width = this.cropRect.x + value;
+            this.drawRect.width = this.texture.width;
             UnityEngine.GUI.DrawTexture(this.drawRect, this.texture);
             UnityEngine.GUI.EndGroup();
             w -= value;
             this.groupRect.x = this.groupRect.x + value;
         }
+        this.groupRect.width = this.cropRect.width;
     }
 
     public virtual void SetTexture(UnityEngine.Texture texture)
