@@ -22,9 +22,9 @@ public class MenuSystem1 : MonoBehaviour
 
 	public Menu levelsMenu3;
 
-	private int state;
+	private M1States state;
 
-	private int nextState;
+	private M1States nextState;
 
 	private string MENU_STATE_KEY;
 
@@ -32,11 +32,11 @@ public class MenuSystem1 : MonoBehaviour
 
 	private float startTime;
 
-	private int optionsBackState;
+	private M1States optionsBackState;
 
 	private float optionsEnterDuration;
 
-	private int levelsBackState;
+	private M1States levelsBackState;
 
 	private float levelsEnterDuration;
 
@@ -62,10 +62,10 @@ public class MenuSystem1 : MonoBehaviour
 		menuLevel = Application.levelCount - 1;
 		LevelLoader.instance.LoadLevel(currentLevel != 0 ? currentLevel : 1);
 		startTime = Time.realtimeSinceStartup;
-		state = 0;
-		optionsBackState = 1;
+		state = M1States.None;
+		optionsBackState = M1States.MainInit;
 		optionsEnterDuration = 1f;
-		levelsBackState = 1;
+		levelsBackState = M1States.MainInit;
 		levelsEnterDuration = 1f;
 		Dictionary<object, object> dictionary = new Dictionary<object, object>();
 		dictionary.Add("time", 1f);
@@ -78,12 +78,11 @@ public class MenuSystem1 : MonoBehaviour
 
 	public virtual void Update()
 	{
-		int num = state;
-		if (num == 0)
+		if (state == M1States.None)
 		{
-			float num2 = Time.realtimeSinceStartup - startTime;
-			if (!(num2 < 2f))
-				state = PlayerPrefs.GetInt(MENU_STATE_KEY, 1);
+			float elapsed = Time.realtimeSinceStartup - startTime;
+			if (!(elapsed < 2f))
+				state = (M1States)PlayerPrefs.GetInt(MENU_STATE_KEY, (int)M1States.MainInit);
 		}
 		escapeKeyPressed = Input.GetKeyUp(KeyCode.Escape);
 	}
@@ -92,23 +91,22 @@ public class MenuSystem1 : MonoBehaviour
 	{
 		MenuOption menuOption = null;
 		MenuOption2 menuOption2 = null;
-		int num = state;
-		switch (num)
+		switch (state)
 		{
-			case 1:
+			case M1States.MainInit:
 				mainMenu.gameObject.SetActive(true);
 				mainMenu.Enter();
-				SaveState(state);
-				state = 2;
+				SaveState((int)state);
+				state = M1States.MainEnter;
 				optionsEnterDuration = 1f;
 				levelsEnterDuration = 1f;
 				break;
-			case 2:
+			case M1States.MainEnter:
 				mainMenu.Draw();
 				if (mainMenu.Done())
-					state = 3;
+					state = M1States.MainReady;
 				break;
-			case 3:
+			case M1States.MainReady:
 				{
 					mainMenu.Draw();
 					menuOption = mainMenu.GetSelectedOption();
@@ -125,34 +123,34 @@ public class MenuSystem1 : MonoBehaviour
 									{
 										startTime = Time.realtimeSinceStartup;
 										iTween.CameraFadeTo(1f, 1f);
-										state = 4;
-										nextState = 30;
+										state = M1States.MainExit;
+										nextState = M1States.Quit;
 									}
 								}
 								else
 								{
 									mainMenu.Exit();
-									state = 4;
-									nextState = 13;
+									state = M1States.MainExit;
+									nextState = M1States.AboutInit;
 								}
 							}
 						}
 						else
 						{
 							mainMenu.Exit();
-							state = 4;
-							nextState = 5;
+							state = M1States.MainExit;
+							nextState = M1States.OptionsInit;
 						}
 					}
 					else
 					{
 						mainMenu.Exit();
-						state = 4;
-						nextState = 17;
+						state = M1States.MainExit;
+						nextState = M1States.Levels1Init;
 					}
 					break;
 				}
-			case 4:
+			case M1States.MainExit:
 				mainMenu.Draw();
 				if (mainMenu.Done())
 				{
@@ -160,20 +158,20 @@ public class MenuSystem1 : MonoBehaviour
 					state = nextState;
 				}
 				break;
-			case 30:
+			case M1States.Quit:
 				{
 					if ((bool)Mouse.instance)
 						Mouse.instance.SetHideCursorOnInactivity(false);
 					Screen.showCursor = false;
-					float num2 = Time.realtimeSinceStartup - startTime;
-					if (!(num2 < 1f))
+					float elapsed = Time.realtimeSinceStartup - startTime;
+					if (!(elapsed < 1f))
 					{
 						mainMenu.gameObject.SetActive(false);
 						Game.instance.Exit();
 					}
 					break;
 				}
-			case 5:
+			case M1States.OptionsInit:
 				{
 					optionsMenu.gameObject.SetActive(true);
 					MenuOption menuOption3 = optionsMenu.GetOptions()[0] as MenuOption;
@@ -188,17 +186,17 @@ public class MenuSystem1 : MonoBehaviour
 					optionsMenu.SetEnterDuration(optionsEnterDuration);
 					optionsMenu.Enter();
 					if (!Game.instance.paused)
-						SaveState(state);
-					state = 6;
+						SaveState((int)state);
+					state = M1States.OptionsEnter;
 					Preferences.instance.ConfigMultitouch();
 					break;
 				}
-			case 6:
+			case M1States.OptionsEnter:
 				optionsMenu.Draw();
 				if (optionsMenu.Done())
-					state = 7;
+					state = M1States.OptionsReady;
 				break;
-			case 8:
+			case M1States.OptionsExit:
 				optionsMenu.Draw();
 				if (optionsMenu.Done())
 				{
@@ -206,7 +204,7 @@ public class MenuSystem1 : MonoBehaviour
 					state = optionsBackState;
 				}
 				break;
-			case 7:
+			case M1States.OptionsReady:
 				{
 					optionsMenu.Draw();
 					menuOption = optionsMenu.GetSelectedOption();
@@ -220,7 +218,7 @@ public class MenuSystem1 : MonoBehaviour
 								if (text == "BACK")
 								{
 									optionsMenu.Exit();
-									state = 8;
+									state = M1States.OptionsExit;
 								}
 							}
 							else
@@ -245,7 +243,7 @@ public class MenuSystem1 : MonoBehaviour
 					}
 					break;
 				}
-			case 13:
+			case M1States.AboutInit:
 				aboutMenu.gameObject.SetActive(true);
 				aboutMenu.Enter();
 				Dictionary<object, object> dictionary = new Dictionary<object, object>();
@@ -253,15 +251,15 @@ public class MenuSystem1 : MonoBehaviour
 				dictionary.Add("amount", 0.4f);
 				iTween.CameraFadeTo(dictionary);
 				if (!Game.instance.paused)
-					SaveState(state);
-				state = 14;
+					SaveState((int)state);
+				state = M1States.AboutEnter;
 				break;
-			case 14:
+			case M1States.AboutEnter:
 				aboutMenu.Draw();
 				if (aboutMenu.Done())
-					state = 15;
+					state = M1States.AboutReady;
 				break;
-			case 16:
+			case M1States.AboutExit:
 				aboutMenu.Draw();
 				if (aboutMenu.Done())
 				{
@@ -270,10 +268,10 @@ public class MenuSystem1 : MonoBehaviour
 					dictionary2.Add("time", 1f);
 					dictionary2.Add("amount", 0);
 					iTween.CameraFadeTo(dictionary2);
-					state = 1;
+					state = M1States.MainInit;
 				}
 				break;
-			case 15:
+			case M1States.AboutReady:
 				{
 					aboutMenu.Draw();
 					menuOption = aboutMenu.GetSelectedOption();
@@ -281,24 +279,24 @@ public class MenuSystem1 : MonoBehaviour
 					if (text == "BACK")
 					{
 						aboutMenu.Exit();
-						state = 16;
+						state = M1States.AboutExit;
 					}
 					break;
 				}
-			case 17:
+			case M1States.Levels1Init:
 				levelsMenu1.gameObject.SetActive(true);
 				levelsMenu1.SetEnterDuration(levelsEnterDuration);
 				levelsMenu1.Enter();
 				if (!Game.instance.paused)
-					SaveState(state);
-				state = 18;
+					SaveState((int)state);
+				state = M1States.Levels1Enter;
 				break;
-			case 18:
+			case M1States.Levels1Enter:
 				levelsMenu1.Draw();
 				if (levelsMenu1.Done())
-					state = 19;
+					state = M1States.Levels1Ready;
 				break;
-			case 19:
+			case M1States.Levels1Ready:
 				{
 					levelsMenu1.Draw();
 					menuOption = levelsMenu1.GetSelectedOption();
@@ -312,26 +310,26 @@ public class MenuSystem1 : MonoBehaviour
 							menuOption2 = (menuOption as MenuOption2);
 							Game.instance.LoadLevel(menuOption2.level);
 							levelsMenu1.Exit();
-							state = 20;
-							nextState = 29;
+							state = M1States.Levels1Exit;
+							nextState = M1States.GameLoad;
 							iTween.CameraFadeTo(1f, 1f);
 						}
 						else
 						{
 							levelsMenu1.Exit();
-							state = 20;
-							nextState = 21;
+							state = M1States.Levels1Exit;
+							nextState = M1States.Levels2Init;
 						}
 					}
 					else
 					{
 						levelsMenu1.Exit();
-						state = 20;
+						state = M1States.Levels1Exit;
 						nextState = levelsBackState;
 					}
 					break;
 				}
-			case 20:
+			case M1States.Levels1Exit:
 				levelsMenu1.Draw();
 				if (levelsMenu1.Done())
 				{
@@ -339,20 +337,20 @@ public class MenuSystem1 : MonoBehaviour
 					state = nextState;
 				}
 				break;
-			case 21:
+			case M1States.Levels2Init:
 				levelsMenu2.gameObject.SetActive(true);
 				levelsMenu2.SetEnterDuration(levelsEnterDuration);
 				levelsMenu2.Enter();
 				if (!Game.instance.paused)
-					SaveState(state);
-				state = 22;
+					SaveState((int)state);
+				state = M1States.Levels2Enter;
 				break;
-			case 22:
+			case M1States.Levels2Enter:
 				levelsMenu2.Draw();
 				if (levelsMenu2.Done())
-					state = 23;
+					state = M1States.Levels2Ready;
 				break;
-			case 23:
+			case M1States.Levels2Ready:
 				{
 					levelsMenu2.Draw();
 					menuOption = levelsMenu2.GetSelectedOption();
@@ -366,26 +364,26 @@ public class MenuSystem1 : MonoBehaviour
 							menuOption2 = (menuOption as MenuOption2);
 							Game.instance.LoadLevel(menuOption2.level);
 							levelsMenu2.Exit();
-							state = 24;
-							nextState = 29;
+							state = M1States.Levels2Exit;
+							nextState = M1States.GameLoad;
 							iTween.CameraFadeTo(1f, 1f);
 						}
 						else
 						{
 							levelsMenu2.Exit();
-							state = 24;
-							nextState = 25;
+							state = M1States.Levels2Exit;
+							nextState = M1States.Levels3Init;
 						}
 					}
 					else
 					{
 						levelsMenu2.Exit();
-						state = 24;
-						nextState = 17;
+						state = M1States.Levels2Exit;
+						nextState = M1States.Levels1Init;
 					}
 					break;
 				}
-			case 24:
+			case M1States.Levels2Exit:
 				levelsMenu2.Draw();
 				if (levelsMenu2.Done())
 				{
@@ -393,20 +391,20 @@ public class MenuSystem1 : MonoBehaviour
 					state = nextState;
 				}
 				break;
-			case 25:
+			case M1States.Levels3Init:
 				levelsMenu3.gameObject.SetActive(true);
 				levelsMenu3.SetEnterDuration(levelsEnterDuration);
 				levelsMenu3.Enter();
 				if (!Game.instance.paused)
-					SaveState(state);
-				state = 26;
+					SaveState((int)state);
+				state = M1States.Levels3Enter;
 				break;
-			case 26:
+			case M1States.Levels3Enter:
 				levelsMenu3.Draw();
 				if (levelsMenu3.Done())
-					state = 27;
+					state = M1States.Levels3Ready;
 				break;
-			case 27:
+			case M1States.Levels3Ready:
 				{
 					levelsMenu3.Draw();
 					menuOption = levelsMenu3.GetSelectedOption();
@@ -418,19 +416,19 @@ public class MenuSystem1 : MonoBehaviour
 						menuOption2 = (menuOption as MenuOption2);
 						Game.instance.LoadLevel(menuOption2.level);
 						levelsMenu3.Exit();
-						state = 28;
-						nextState = 29;
+						state = M1States.Levels3Exit;
+						nextState = M1States.GameLoad;
 						iTween.CameraFadeTo(1f, 1f);
 					}
 					else
 					{
 						levelsMenu3.Exit();
-						state = 28;
-						nextState = 21;
+						state = M1States.Levels3Exit;
+						nextState = M1States.Levels2Init;
 					}
 					break;
 				}
-			case 28:
+			case M1States.Levels3Exit:
 				levelsMenu3.Draw();
 				if (levelsMenu3.Done())
 				{
@@ -438,7 +436,7 @@ public class MenuSystem1 : MonoBehaviour
 					state = nextState;
 				}
 				break;
-			case 29:
+			case M1States.GameLoad:
 				Screen.showCursor = false;
 				if ((bool)Mouse.instance)
 					Mouse.instance.SetHideCursorOnInactivity(false);
@@ -449,7 +447,7 @@ public class MenuSystem1 : MonoBehaviour
 		{
 			startTime = Time.realtimeSinceStartup;
 			iTween.CameraFadeTo(1f, 1f);
-			state = 30;
+			state = M1States.Quit;
 		}
 		escapeKeyPressed = false;
 	}
