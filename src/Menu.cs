@@ -9,7 +9,7 @@ public class Menu : MonoBehaviour
 	public AudioClip selectAudio;
 	private UnityScript.Lang.Array options;
 	private GUIStyle style;
-	private int state = 0;
+	private MenuStates state = MenuStates.None;
 	private int sw;
 	private int sh;
 	private float dx;
@@ -42,7 +42,7 @@ public class Menu : MonoBehaviour
 		foreach(var sortedOption in sorted)
 		options.push(sortedOption);
 		optionsCount = options.length;
-		state = 0;
+		state = MenuStates.None;
 		th = 0;
 		for(var opi=0; opi < optionsCount; opi++)
 		{
@@ -74,8 +74,8 @@ public class Menu : MonoBehaviour
 	{
 		switch(state)
 		{
-			case 1:
-			case 2:
+			case MenuStates.Enter:
+			case MenuStates.Exit:
 			{
 				var done = true;
 				for(var opi=0; opi < optionsCount; opi++)
@@ -85,10 +85,10 @@ public class Menu : MonoBehaviour
 					done = done && option.Done();
 				}
 				if(done)
-				state = 3;
+				state = MenuStates.Done;
 				break;
 			}
-			case 3:
+			case MenuStates.Done:
 			{
 				break;
 			}
@@ -107,8 +107,8 @@ public class Menu : MonoBehaviour
 		}
 		switch(state)
 		{
-			case 1:
-			case 2:
+			case MenuStates.Enter:
+			case MenuStates.Exit:
 			{
 				for(var opi=0; opi < optionsCount; opi++)
 				{
@@ -118,7 +118,7 @@ public class Menu : MonoBehaviour
 				}
 				break;
 			}
-			case 3:
+			case MenuStates.Done:
 			{
 				for(var opi=0; opi < optionsCount; opi++)
 				{
@@ -163,7 +163,7 @@ public class Menu : MonoBehaviour
 			var option = options[opi] as MenuOption;
 			option.Enter();
 		}
-		state = 1;
+		state = MenuStates.Enter;
 	}
 	
 	public virtual void SetEnterDuration(float enterDuration)
@@ -182,7 +182,7 @@ public class Menu : MonoBehaviour
 			var option = options[opi] as MenuOption;
 			option.Exit();
 		}
-		state = 2;
+		state = MenuStates.Exit;
 	}
 	
 	public virtual void SetExitDuration(float exitDuration)
@@ -196,7 +196,7 @@ public class Menu : MonoBehaviour
 	
 	public virtual bool Done()
 	{
-		return state == 3;
+		return state == MenuStates.Done;
 	}
 	
 	public virtual void EnableAll()
