@@ -7,7 +7,7 @@ public class TheEnd : MonoBehaviour
 	public Texture txTop2x;
 	public Texture txBottom;
 	public Texture txBottom2x;
-	private int state;
+	private EndStates state;
 	private float st;
 	private Rect rcTop;
 	private Rect rcBottom;
@@ -50,11 +50,11 @@ public class TheEnd : MonoBehaviour
 		float elapsedTime = (Time.time - st);
 		switch(state)
 		{
-			case 1:
+			case EndStates.Exiting:
 				scrollText.alpha = 1 - elapsedTime / 2f;
 				if (elapsedTime > 2f)
 				{
-					state = 0;
+					state = EndStates.None;
 					Application.LoadLevel(Application.levelCount - 1);
 				}
 				break;
@@ -66,7 +66,7 @@ public class TheEnd : MonoBehaviour
 	{
 		switch(state)
 		{
-			case 1:
+			case EndStates.Exiting:
 				break;
 			default:
 				bool clicked;
@@ -76,7 +76,7 @@ public class TheEnd : MonoBehaviour
 				if (escapeKeyPressed || clicked)
 				{
 					iTween.CameraFadeTo(1f, 2f);
-					state = 1;
+					state = EndStates.Exiting;
 					st = Time.time;
 				}
 				break;
