@@ -174,14 +174,14 @@ public class MenuSystem1 : MonoBehaviour
 			case M1States.OptionsInit:
 				{
 					optionsMenu.gameObject.SetActive(true);
-					MenuOption menuOption3 = optionsMenu.GetOptions()[0] as MenuOption;
-					menuOption3.SetCurrentIconIndex(Preferences.instance.music);
-					menuOption3 = (optionsMenu.GetOptions()[1] as MenuOption);
-					menuOption3.SetCurrentIconIndex(Preferences.instance.fx);
+					MenuOption optionItem = optionsMenu.GetOptions()[0] as MenuOption;
+					optionItem.SetCurrentIconIndex(Preferences.instance.music);
+					optionItem = (optionsMenu.GetOptions()[1] as MenuOption);
+					optionItem.SetCurrentIconIndex(Preferences.instance.fx);
 					if (optionsMenu.GetOptions().length > 2)
 					{
-						menuOption3 = (optionsMenu.GetOptions()[2] as MenuOption);
-						menuOption3.SetCurrentIconIndex(Preferences.instance.control);
+						optionItem = (optionsMenu.GetOptions()[2] as MenuOption);
+						optionItem.SetCurrentIconIndex(Preferences.instance.control);
 					}
 					optionsMenu.SetEnterDuration(optionsEnterDuration);
 					optionsMenu.Enter();
