@@ -39,9 +39,9 @@ public class MenuSubtitle : MenuOption
 			style.font = titleStyle.font;
 			style.normal.textColor = color;
 		}
-		float num = (float)VScreen.width;
+		float width = VScreen.width;
 		textRect = new Rect(0f, 0f, 0f, 0f);
-		SetOriginX(num * 2f);
+		SetOriginX(width * 2f);
 		SetEndX(0f);
 		lastLevelUnlocked = !GameStatus.instance.GetStatusForLevelNumber(GameSettings.instance.maxLevel).locked;
 	}
@@ -76,11 +76,11 @@ public class MenuSubtitle : MenuOption
 			else
 				SetText(string.Empty);
 		}
-		Vector2 vector = style.CalcSize(new GUIContent(GetText()));
-		float num = (float)VScreen.width;
-		textRect.x = (float)((float)num / 2.0 - (float)vector.x / 2.0);
-		textRect.width = vector.x;
-		textRect.height = vector.y;
+		Vector2 size = style.CalcSize(new GUIContent(GetText()));
+		float width = VScreen.width;
+		textRect.x = (float)(width / 2.0 - size.x / 2.0);
+		textRect.width = size.x;
+		textRect.height = size.y;
 	}
 
 	public override void UpdateText2()
@@ -102,11 +102,11 @@ public class MenuSubtitle : MenuOption
 				SetText(text.Replace("%nl", RuntimeServices.op_Addition(string.Empty, maxLevel)));
 				lastLevelUnlocked = true;
 			}
-			Vector2 vector = style.CalcSize(new GUIContent(GetText()));
-			float num = (float)VScreen.width;
-			textRect.x = (float)((float)num / 2.0 - (float)vector.x / 2.0);
-			textRect.width = vector.x;
-			textRect.height = vector.y;
+			Vector2 size = style.CalcSize(new GUIContent(GetText()));
+			float width = VScreen.width;
+			textRect.x = (float)(width / 2.0 - size.x / 2.0);
+			textRect.width = size.x;
+			textRect.height = size.y;
 		}
 	}
 }
