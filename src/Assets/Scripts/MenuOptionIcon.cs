@@ -13,7 +13,7 @@ public class MenuOptionIcon : MonoBehaviour
 	public virtual void Awake()
 	{
 		if (VScreen.retina)
-			texture = ((!(bool)texture2x) ? texture : texture2x);
+			texture = ((!texture2x) ? texture : texture2x);
 		texture2x = null;
 	}
 }
