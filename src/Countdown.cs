@@ -30,7 +30,7 @@ public class Countdown : MonoBehaviour
 
 	public float haloSpeed = 20f;
 
-	private int state;
+	private CountdownStates state;
 
 	private float x;
 
@@ -62,8 +62,6 @@ public class Countdown : MonoBehaviour
 	{
 		Countdown.instance = this;
 		this.SetupTextures();
-		float num = (float)VScreen.width;
-		float num2 = (float)VScreen.height;
 		this.rect = new Rect((float)VScreen.center.x - (float)this.n3.width / 2f, (float)VScreen.center.y - (float)this.n3.height / 2f, (float)this.n3.width, (float)this.n3.height);
 		this.pivot = new Vector2((float)VScreen.center.x, (float)VScreen.center.y);
 		this.matrix = GUI.matrix;
@@ -95,28 +93,27 @@ public class Countdown : MonoBehaviour
 
 	public virtual void Update()
 	{
-		float num = Time.time - this.st;
-		int num2 = this.state;
-		if (num2 != 1)
+		float elapsed = Time.time - this.st;
+		if (this.state != CountdownStates.Counting)
 		{
-			if (num2 == 2)
+			if (this.state == CountdownStates.Exit)
 			{
-				if (num >= 0.5f)
+				if (elapsed >= 0.5f)
 				{
-					this.state = 3;
+					this.state = CountdownStates.Done;
 					this.st = Time.time;
 					MusicController.instance.PlayLevel();
 				}
 			}
 		}
-		else if (num >= 1f - this.diff)
+		else if (elapsed >= 1f - this.diff)
 		{
 			this.count--;
 			this.st = Time.time;
 			this.diff = 0f;
 			if (this.count == 0)
 			{
-				this.state = 2;
+				this.state = CountdownStates.Exit;
 				Game.instance.started = true;
 				HUD.instance.timer.SetPaused(false);
 				Game.instance.FadeToClear();
@@ -132,13 +129,12 @@ public class Countdown : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		float num = Time.time - this.st;
-		int num2 = this.state;
-		if (num2 != 1)
+		float elapsed = Time.time - this.st;
+		if (this.state != CountdownStates.Counting)
 		{
-			if (num2 == 2)
+			if (this.state == CountdownStates.Exit)
 			{
-				float alpha = (1f - num * 2f >= 0f) ? (1f - num * 2f) : 0f;
+				float alpha = (1f - elapsed * 2f >= 0f) ? (1f - elapsed * 2f) : 0f;
 				Color color = GUI.color;
 				color.a = alpha;
 				GUI.color = (color);
@@ -151,8 +147,7 @@ public class Countdown : MonoBehaviour
 			color.a = alpha;
 			GUI.color = (color);
 		}
-		int num3 = this.state;
-		if (num3 == 1 || num3 == 2)
+		if (this.state == CountdownStates.Counting || this.state == CountdownStates.Exit)
 		{
 			this.angleInc = 0.5f * Time.deltaTime * this.haloSpeed;
 			GUIUtility.RotateAroundPivot(this.angle, this.pivot);
@@ -166,8 +161,7 @@ public class Countdown : MonoBehaviour
 				this.angle += this.angleInc;
 			}
 		}
-		int num4 = this.state;
-		if (num4 == 1)
+		if (this.state == CountdownStates.Counting)
 		{
 			float alpha = 1f;
 			Color color = GUI.color;
@@ -190,25 +184,25 @@ public class Countdown : MonoBehaviour
 		this.old = null;
 		this.count = 3;
 		this.st = Time.time;
-		this.state = 1;
+		this.state = CountdownStates.Counting;
 	}
 
 	public virtual void Exit()
 	{
-		this.state = 0;
+		this.state = CountdownStates.None;
 	}
 
 	public virtual bool Done()
 	{
-		return this.state == 3;
+		return this.state == CountdownStates.Done;
 	}
 
 	public virtual bool Counting()
 	{
 		bool result;
-		if (this.state != 1)
+		if (this.state != CountdownStates.Counting)
 		{
-			result = (this.state == 2);
+			result = (this.state == CountdownStates.Exit);
 		}
 		else
 		{
