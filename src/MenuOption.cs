@@ -17,7 +17,7 @@ public class MenuOption : MonoBehaviour
 	private string text;
 	private UnityScript.Lang.Array iconTextures;
 	private int currentIconIndex;
-	private int state = 0;
+	private MenuOptionStates state = MenuOptionStates.None;
 	private float ox;
 	private float ex;
 	private bool focused = false;
@@ -67,7 +67,7 @@ public class MenuOption : MonoBehaviour
 	public virtual void Init()
 	{
 		text = Strings.instance.Get(id);
-		state = 0;
+		state = MenuOptionStates.None;
 	}
 	
 	public virtual void Start()
@@ -78,16 +78,16 @@ public class MenuOption : MonoBehaviour
 	{
 		switch(state)
 		{
-			case 1:
-			case 2:
+			case MenuOptionStates.Enter:
+			case MenuOptionStates.Exit:
 			{
 				var elapsed = Time.realtimeSinceStartup - startTime;
 				x = Utilities.EaseOutQuad(sx,dx,elapsed <= dt ? elapsed : dt,dt);
 				if(elapsed >= dt)
-				state = 3;
+				state = MenuOptionStates.Done;
 				break;
 			}
-			case 3:
+			case MenuOptionStates.Done:
 			{
 				break;
 			}
@@ -100,7 +100,7 @@ public class MenuOption : MonoBehaviour
 		sx = ox;
 		dx = ex - ox;
 		startTime = Time.realtimeSinceStartup;
-		state = 1;
+		state = MenuOptionStates.Enter;
 	}
 	
 	public virtual void SetEnterDuration(float enterDuration)
@@ -114,7 +114,7 @@ public class MenuOption : MonoBehaviour
 		sx = ex;
 		dx = ox - ex;
 		startTime = Time.realtimeSinceStartup;
-		state = 2;
+		state = MenuOptionStates.Exit;
 	}
 	
 	public virtual void SetExitDuration(float exitDuration)
@@ -124,7 +124,7 @@ public class MenuOption : MonoBehaviour
 	
 	public virtual bool Done()
 	{
-		return state == 3;
+		return state == MenuOptionStates.Done;
 	}
 	
 	public virtual void DrawGlow()
