@@ -13,7 +13,7 @@ public class Teletype : MonoBehaviour
 
     private float delay = 0.05f;
     private float blockDelay = 0.01f;
-    private int state;
+    private TTStates state;
     private List<string> texts;
     private Rect textRect;
     private float x;
@@ -89,7 +89,7 @@ public class Teletype : MonoBehaviour
 
     void Start()
     {
-        state = 0;
+        state = TTStates.None;
     }
 
     void Update()
@@ -97,11 +97,11 @@ public class Teletype : MonoBehaviour
         float elapsed = Time.realtimeSinceStartup - startTime;
         switch (state)
         {
-            case 1:
+            case TTStates.Printing:
                 return;
-            case 2:
+            case TTStates.Exit:
                 x = Utilities.EaseOutQuad(sx, dx, elapsed <= dt ? elapsed : dt, dt);
-                if (elapsed >= dt) state = 3;
+                if (elapsed >= dt) state = TTStates.Done;
                 break;
         }
     }
@@ -111,7 +111,7 @@ public class Teletype : MonoBehaviour
         int ppu = VScreen.ppu;
         GUI.depth = 1;
         Color guiColor;
-        if (Game.instance.paused || state == 2)
+        if (Game.instance.paused || state == TTStates.Exit)
         {
             guiColor = GUI.color;
             guiColor.a = 0.1f;
@@ -180,7 +180,7 @@ public class Teletype : MonoBehaviour
 
     public void Print()
     {
-        state = 1;
+        state = TTStates.Printing;
         ci = 0;
         completed = 0;
         cy = oy;
@@ -196,11 +196,11 @@ public class Teletype : MonoBehaviour
         dx = ox - ex;
         dt = 0.5f;
         startTime = Time.realtimeSinceStartup;
-        state = 2;
+        state = TTStates.Exit;
     }
 
     public bool Done()
     {
-        return state == 3;
+        return state == TTStates.Done;
     }
 }
