@@ -61,17 +61,17 @@ public class MenuOption4 : MenuOption
 		base.Start();
 		SetupTextures();
 		timeStyle = new GUIStyle();
-		string name = RuntimeServices.op_Addition("Fonts/SpaceAge", !VScreen.retina ? "46" : "92");
-		timeStyle.font = (Resources.Load(name) as Font);
+		string fontPath = RuntimeServices.op_Addition("Fonts/SpaceAge", !VScreen.retina ? "46" : "92");
+		timeStyle.font = (Resources.Load(fontPath) as Font);
 		timeColor1 = new Color(1f, 1f, 1f, 1f);
 		timeColor2 = Utilities.NewColorRGB(131, 144, 156);
-		Vector2 vector = timeStyle.CalcSize(new GUIContent("000\"0n"));
-		timeRect1 = new Rect(0f, 0f, vector.x, vector.y);
-		vector = timeStyle.CalcSize(new GUIContent("-000.0n"));
-		timeRect2 = new Rect(0f, 0f, vector.x, vector.y);
+		Vector2 textSize = timeStyle.CalcSize(new GUIContent("000\"0n"));
+		timeRect1 = new Rect(0f, 0f, textSize.x, textSize.y);
+		textSize = timeStyle.CalcSize(new GUIContent("-000.0n"));
+		timeRect2 = new Rect(0f, 0f, textSize.x, textSize.y);
 		status = GameStatus.instance.currentStatus;
 		settings = GameSettings.instance.GetSettingsForCurrentLevel();
-		kingRect = new Rect(0f, 0f, (float)((float)kingTexture.width * 0.8f), (float)((float)kingTexture.height * 0.8f));
+		kingRect = new Rect(0f, 0f, kingTexture.width * 0.8f, kingTexture.height * 0.8f);
 	}
 
 	public override void SetupTextures()
@@ -112,40 +112,38 @@ public class MenuOption4 : MenuOption
 
 	public override void DrawText()
 	{
-		int num = VScreen.ppu;
-		float num2 = GetX();
-		float num3 = GetY();
-		float num4 = num2 + (float)(125 * num);
+		int ppu = VScreen.ppu;
+		float x = GetX();
+		float y = GetY();
+		float timesX = x + 125 * ppu;
 		timeString1 = Utilities.PreciseRaceTimeToString(status.time);
 		timeString1 = timeString1.Substring(0, timeString1.Length - 1);
-		Vector2 vector = timeStyle.CalcSize(new GUIContent(timeString1));
-		timeRect1.y = num3 + (float)(21 * num);
-		float num5 = GameStatus.instance.oldBestTime;
-		float num6 = status.time - num5;
-		bool flag = !(status.time - settings.bestTime > 0f);
-		if (flag)
+		Vector2 time1Size = timeStyle.CalcSize(new GUIContent(timeString1));
+		timeRect1.y = y + 21 * ppu;
+		float diffTime = status.time - GameStatus.instance.oldBestTime;
+		bool crowned = !(status.time - settings.bestTime > 0f);
+		if (crowned)
 		{
-			flag = ((float)status.checkpoints == settings.checkpoints);
+			crowned = (status.checkpoints == settings.checkpoints);
 		}
-		bool flag2 = flag;
-		int num7 = (!flag2) ? 0 : (-30 * num);
-		string text = (!(num6 <= 0f)) ? "+" : "-";
-		text = ((num6 != 0f) ? text : string.Empty);
-		timeString2 = RuntimeServices.op_Addition(text, Utilities.PreciseRaceTimeToString(Mathf.Abs(num6)));
+		int kingShift = (!crowned) ? 0 : (-30 * ppu);
+		string sign = (!(diffTime <= 0f)) ? "+" : "-";
+		sign = ((diffTime != 0f) ? sign : string.Empty);
+		timeString2 = RuntimeServices.op_Addition(sign, Utilities.PreciseRaceTimeToString(Mathf.Abs(diffTime)));
 		timeString2 = timeString2.Substring(0, timeString2.Length - 1);
-		timeRect2.y = num3 + (float)(21 * num);
-		float num8 = vector.x + timeStyle.CalcSize(new GUIContent(timeString2)).x + (float)(10 * num);
-		int num9 = 35 * num;
-		timeRect1.x = (float)num7 + num4 + (timeRect1.width + (float)num9 + timeRect2.width) / 2f - num8 / 2f;
-		timeRect2.x = timeRect1.x + (float)num9 + vector.x;
+		timeRect2.y = y + 21 * ppu;
+		float timesWidth = time1Size.x + timeStyle.CalcSize(new GUIContent(timeString2)).x + 10 * ppu;
+		int timeGap = 35 * ppu;
+		timeRect1.x = kingShift + timesX + (timeRect1.width + timeGap + timeRect2.width) / 2f - timesWidth / 2f;
+		timeRect2.x = timeRect1.x + timeGap + time1Size.x;
 		timeStyle.normal.textColor = timeColor1;
 		GUI.Label(timeRect1, timeString1, timeStyle);
 		timeStyle.normal.textColor = timeColor2;
 		GUI.Label(timeRect2, timeString2, timeStyle);
-		if (flag2)
+		if (crowned)
 		{
-			kingRect.y = num3 + (float)(16 * num);
-			kingRect.x = num4 + timeRect1.width + timeRect2.width - (float)(12 * num);
+			kingRect.y = y + 16 * ppu;
+			kingRect.x = timesX + timeRect1.width + timeRect2.width - 12 * ppu;
 			GUI.DrawTexture(kingRect, kingTexture);
 		}
 	}
@@ -153,17 +151,17 @@ public class MenuOption4 : MenuOption
 	public override void SetY(float y)
 	{
 		base.SetY(y);
-		int num = VScreen.ppu;
-		float num2 = (float)(GetWidth() * num);
-		float num3 = (float)(GetHeight() * num);
-		float num4 = (float)VScreen.width;
-		int num5 = 60 * num;
-		baseRect1 = new Rect(0f, y - (float)(30 * num), (float)baseTexture1.width, (float)baseTexture1.height);
-		baseRect2 = new Rect(0f, y - (float)(30 * num), (float)baseTexture2.width, (float)baseTexture2.height);
-		baseRect3 = new Rect(0f, y - (float)(30 * num), (float)baseTexture3.width, (float)baseTexture3.height);
-		SetOriginX((float)(-(num2 * 2f)) - (float)(118 * num));
-		SetEndX(num4 / 2f - num2 / 2f);
-		lineRect = new Rect(0f, y + num3 / 2f - (float)((float)lineTexture.height / 2f) - (float)(5 * num), num4 / 2f - num2 / 2f + (float)num5 + (float)(22 * num), (float)lineTexture.height);
-		lineOffsetX = (float)((float)(0f - (num4 / 2f - num2 / 2f)) - num5 - 1 * num);
+		int ppu = VScreen.ppu;
+		float width = GetWidth() * ppu;
+		float height = GetHeight() * ppu;
+		float sw = VScreen.width;
+		int hgap = 60 * ppu;
+		baseRect1 = new Rect(0f, y - 30 * ppu, baseTexture1.width, baseTexture1.height);
+		baseRect2 = new Rect(0f, y - 30 * ppu, baseTexture2.width, baseTexture2.height);
+		baseRect3 = new Rect(0f, y - 30 * ppu, baseTexture3.width, baseTexture3.height);
+		SetOriginX(-(width * 2f) - 118 * ppu);
+		SetEndX(sw / 2f - width / 2f);
+		lineRect = new Rect(0f, y + height / 2f - lineTexture.height / 2f - 5 * ppu, sw / 2f - width / 2f + hgap + 22 * ppu, lineTexture.height);
+		lineOffsetX = 0f - (sw / 2f - width / 2f) - hgap - 1 * ppu;
 	}
 }
