@@ -104,37 +104,35 @@ public class MenuOption5 : MenuOption
 
 	public override void DrawText()
 	{
-		int num = VScreen.ppu;
-		float x = GetX();
+		int ppu = VScreen.ppu;
 		float y = GetY();
-		float num2 = (float)VScreen.width;
-		float num3 = (float)((float)num2 / 2f - (float)(settings.checkpoints * 64 * num) / 2f + (float)(27 * num));
-		int num4 = settings.checkpoints;
-		int num5 = status.checkpoints;
-		cpRect.y = y + (93 * num / 2f - 64 * num / 2f) - (float)(4 * num);
-		cpRect.x = num3;
-		for (int i = 0; i < num4; i++)
+		float startX = VScreen.width / 2f - settings.checkpoints * 64 * ppu / 2f + 27 * ppu;
+		int totalCheckpoints = settings.checkpoints;
+		int completedCheckpoints = status.checkpoints;
+		cpRect.y = y + (93 * ppu / 2f - 64 * ppu / 2f) - 4 * ppu;
+		cpRect.x = startX;
+		for (int i = 0; i < totalCheckpoints; i++)
 		{
-			Texture texture = (i >= num5) ? cpOffTexture : cpOnTexture;
+			Texture texture = (i >= completedCheckpoints) ? cpOffTexture : cpOnTexture;
 			GUI.DrawTexture(cpRect, texture);
-			cpRect.x = cpRect.x + (float)(64 * num);
+			cpRect.x = cpRect.x + 64 * ppu;
 		}
 	}
 
 	public override void SetY(float y)
 	{
 		base.SetY(y);
-		int num = VScreen.ppu;
-		float num2 = (float)(GetWidth() * num);
-		float num3 = (float)(GetHeight() * num);
-		float num4 = (float)VScreen.width;
-		int num5 = 60 * num;
-		baseRect1 = new Rect(0f, y - (float)(30 * num), (float)baseTexture1.width, (float)baseTexture1.height);
-		baseRect2 = new Rect(0f, y - (float)(30 * num), (float)baseTexture2.width, (float)baseTexture2.height);
-		baseRect3 = new Rect(0f, y - (float)(30 * num), (float)baseTexture3.width, (float)baseTexture3.height);
-		SetOriginX((float)(-(num2 * 2f)) - (float)(118 * num));
-		SetEndX(num4 / 2f - num2 / 2f);
-		lineRect = new Rect(0f, y + num3 / 2f - (float)((float)lineTexture.height / 2f) - (float)(5 * num), num4 / 2f - num2 / 2f + (float)num5 + (float)(22 * num), (float)lineTexture.height);
-		lineOffsetX = (float)((float)(0f - (num4 / 2f - num2 / 2f)) - num5 - 1 * num);
+		int ppu = VScreen.ppu;
+		float width = GetWidth() * ppu;
+		float height = GetHeight() * ppu;
+		float sw = VScreen.width;
+		int hgap = 60 * ppu;
+		baseRect1 = new Rect(0f, y - 30 * ppu, baseTexture1.width, baseTexture1.height);
+		baseRect2 = new Rect(0f, y - 30 * ppu, baseTexture2.width, baseTexture2.height);
+		baseRect3 = new Rect(0f, y - 30 * ppu, baseTexture3.width, baseTexture3.height);
+		SetOriginX(-(width * 2f) - 118 * ppu);
+		SetEndX(sw / 2f - width / 2f);
+		lineRect = new Rect(0f, y + height / 2f - lineTexture.height / 2f - 5 * ppu, sw / 2f - width / 2f + hgap + 22 * ppu, lineTexture.height);
+		lineOffsetX = 0f - (sw / 2f - width / 2f) - hgap - 1 * ppu;
 	}
 }
