@@ -78,11 +78,11 @@ public class MenuOption4 : MenuOption
 	{
 		if (VScreen.retina)
 		{
-			baseTexture1 = ((!(bool)baseTexture12x) ? baseTexture1 : baseTexture12x);
-			baseTexture2 = ((!(bool)baseTexture22x) ? baseTexture2 : baseTexture22x);
-			baseTexture3 = ((!(bool)baseTexture32x) ? baseTexture3 : baseTexture32x);
-			lineTexture = ((!(bool)lineTexture2x) ? lineTexture : lineTexture2x);
-			kingTexture = ((!(bool)kingTexture2x) ? kingTexture : kingTexture2x);
+			baseTexture1 = ((!baseTexture12x) ? baseTexture1 : baseTexture12x);
+			baseTexture2 = ((!baseTexture22x) ? baseTexture2 : baseTexture22x);
+			baseTexture3 = ((!baseTexture32x) ? baseTexture3 : baseTexture32x);
+			lineTexture = ((!lineTexture2x) ? lineTexture : lineTexture2x);
+			kingTexture = ((!kingTexture2x) ? kingTexture : kingTexture2x);
 		}
 		baseTexture12x = null;
 		baseTexture22x = null;

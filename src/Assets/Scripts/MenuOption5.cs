@@ -59,13 +59,13 @@ public class MenuOption5 : MenuOption
 	{
 		if (VScreen.retina)
 		{
-			baseTexture1 = ((!(bool)baseTexture1_2x) ? baseTexture1 : baseTexture1_2x);
-			baseTexture2 = ((!(bool)baseTexture2_2x) ? baseTexture2 : baseTexture2_2x);
-			baseTexture3 = ((!(bool)baseTexture3_2x) ? baseTexture3 : baseTexture3_2x);
-			lineTexture = ((!(bool)lineTexture_2x) ? lineTexture : lineTexture_2x);
-			cpOnTexture = ((!(bool)cpOnTexture_2x) ? cpOnTexture : cpOnTexture_2x);
-			cpOffTexture = ((!(bool)cpOffTexture_2x) ? cpOffTexture : cpOffTexture_2x);
-			iconTexture = ((!(bool)iconTexture_2x) ? iconTexture : iconTexture_2x);
+			baseTexture1 = ((!baseTexture1_2x) ? baseTexture1 : baseTexture1_2x);
+			baseTexture2 = ((!baseTexture2_2x) ? baseTexture2 : baseTexture2_2x);
+			baseTexture3 = ((!baseTexture3_2x) ? baseTexture3 : baseTexture3_2x);
+			lineTexture = ((!lineTexture_2x) ? lineTexture : lineTexture_2x);
+			cpOnTexture = ((!cpOnTexture_2x) ? cpOnTexture : cpOnTexture_2x);
+			cpOffTexture = ((!cpOffTexture_2x) ? cpOffTexture : cpOffTexture_2x);
+			iconTexture = ((!iconTexture_2x) ? iconTexture : iconTexture_2x);
 		}
 		baseTexture1_2x = null;
 		baseTexture2_2x = null;
