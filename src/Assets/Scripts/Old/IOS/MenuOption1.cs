@@ -210,7 +210,6 @@ public class MenuOption1 : MenuOption {
 	
 	public override void SetY (float y)
 	{
-		MenuOption1 self_ = this;
 		SetupTextures ();
 		base.SetY (y);
 		int ppu = VScreen.ppu;
@@ -290,7 +289,7 @@ public class MenuOption1 : MenuOption {
 		buttonRect = new Rect(0, y, width, height);
 		buttonRect.x = GetEndX();
 		lineRect = new Rect(0, y + height/2 - lineTexture.height/2f, sw / 2 - width / 2 + hgap, lineTexture.height);
-		textRect = self_.RectForButtonText (thisText, buttonRect);
+		textRect = RectForButtonText (thisText, buttonRect);
 		iconRect = new Rect(0, y + iconOffsetY, iconWidth, iconWidth);
 	}
 	

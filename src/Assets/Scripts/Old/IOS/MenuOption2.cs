@@ -155,7 +155,6 @@ public class MenuOption2 : MenuOption1 {
 				timeString1 = timeString1.Substring(0, timeString1.Length - 1);
 			}
 			
-			LevelStatus l2 = GameStatus.instance.GetStatusForLevelNumber(2);
 			if (GameStatus.instance.currentLevel == level && !GameStatus.instance.firstPlay)
 				timeStyle.normal.textColor = timeColor3;
 
