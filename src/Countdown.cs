@@ -62,8 +62,8 @@ public class Countdown : MonoBehaviour
 	{
 		Countdown.instance = this;
 		this.SetupTextures();
-		this.rect = new Rect((float)VScreen.center.x - (float)this.n3.width / 2f, (float)VScreen.center.y - (float)this.n3.height / 2f, (float)this.n3.width, (float)this.n3.height);
-		this.pivot = new Vector2((float)VScreen.center.x, (float)VScreen.center.y);
+		this.rect = new Rect(VScreen.center.x - this.n3.width / 2f, VScreen.center.y - this.n3.height / 2f, this.n3.width, this.n3.height);
+		this.pivot = new Vector2(VScreen.center.x, VScreen.center.y);
 		this.matrix = GUI.matrix;
 		this.textures = new UnityScript.Lang.Array();
 		this.textures.push(this.n1);
