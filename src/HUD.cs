@@ -10,7 +10,7 @@ public class HUD : MonoBehaviour
 	public Timer timer;
 	public Energy energy;
 	public Checkpoints checkpoints;
-	private int state = 0;
+	private HUDStates state = HUDStates.None;
 	private bool cameraFadeAdded = false;
 	private bool hideTimer = true;
 	private bool showTimer = true;
@@ -26,7 +26,7 @@ public class HUD : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		state = 3;
+		state = HUDStates.Done;
 	}
 	
 	public virtual void OnGUI()
@@ -37,7 +37,7 @@ public class HUD : MonoBehaviour
 	{
 		switch(state)
 		{
-			case 1:
+			case HUDStates.Enter:
 			{
 				if((timer == null) || timer.Done() || !showTimer)
 				{
@@ -45,13 +45,13 @@ public class HUD : MonoBehaviour
 					{
 						if((checkpoints == null) || checkpoints.Done() || !showCheckpoints)
 						{
-							state = 3;
+							state = HUDStates.Done;
 						}
 					}
 				}
 				break;
 			}
-			case 2:
+			case HUDStates.Exit:
 			{
 				if((timer == null) || timer.Done() || !hideTimer)
 				{
@@ -59,13 +59,13 @@ public class HUD : MonoBehaviour
 					{
 						if((checkpoints == null) || checkpoints.Done() || !hideCheckpoints)
 						{
-							state = 3;
+							state = HUDStates.Done;
 						}
 					}
 				}
 				break;
 			}
-			case 3:
+			case HUDStates.Done:
 			{
 				break;
 			}
@@ -80,7 +80,7 @@ public class HUD : MonoBehaviour
 		energy.Enter();
 		if((checkpoints != null) && showCheckpoints)
 		checkpoints.Enter();
-		state = 1;
+		state = HUDStates.Enter;
 	}
 	
 	public virtual void Exit()
@@ -91,7 +91,7 @@ public class HUD : MonoBehaviour
 		energy.Exit();
 		if((checkpoints != null) && hideCheckpoints)
 		checkpoints.Exit();
-		state = 2;
+		state = HUDStates.Exit;
 	}
 	
 	public virtual void TogglePause()
@@ -107,7 +107,7 @@ public class HUD : MonoBehaviour
 	
 	public virtual bool Done()
 	{
-		return state == 3;
+		return state == HUDStates.Done;
 	}
 	
 	public virtual void SetExitFlags(bool hideTimer, bool hideEnergy, bool hideCheckpoints)
