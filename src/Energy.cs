@@ -27,7 +27,7 @@ public class Energy : MonoBehaviour
 	private Rect clipRect;
 	private float speed;
 	private float drawPercent;
-	private int state = 0;
+	private EnergyStates state = EnergyStates.None;
 	private float startTime;
 	private float ox;
 	private float ex;
@@ -120,16 +120,16 @@ public class Energy : MonoBehaviour
 		var elapsed = Time.realtimeSinceStartup - startTime;
 		switch(state)
 		{
-			case 1:
-			case 2:
+			case EnergyStates.Enter:
+			case EnergyStates.Exit:
 				x = Utilities.EaseOutQuad(sx,dx,elapsed <= dt ? elapsed : dt,dt);
 				if(elapsed >= dt)
 				{
-					visible = state == 1;
-					state = 3;
+					visible = state == EnergyStates.Enter;
+					state = EnergyStates.Done;
 				}
 				break;
-			case 3:
+			case EnergyStates.Done:
 				break;
 		}
 		if(drawPercent < 2)
@@ -194,7 +194,7 @@ public class Energy : MonoBehaviour
 		dx = ex - ox;
 		dt = 1f;
 		startTime = Time.realtimeSinceStartup;
-		state = 1;
+		state = EnergyStates.Enter;
 		visible = true;
 	}
 	
@@ -204,13 +204,13 @@ public class Energy : MonoBehaviour
 		dx = ox - ex;
 		dt = 0.5f;
 		startTime = Time.realtimeSinceStartup;
-		state = 2;
+		state = EnergyStates.Exit;
 		visible = true;
 	}
 	
 	public virtual bool Done()
 	{
-		return state == 3;
+		return state == EnergyStates.Done;
 	}
 	
 	public virtual void Main()
