@@ -47,7 +47,7 @@ public class Timer : MonoBehaviour
 	float nextTime = 0;
 	float pauseAlpha = 0;
 	
-	int state = 0;
+	TimerStates state = TimerStates.None;
 	float startTime = 0;
 	
 	float ox = 0;
@@ -154,18 +154,18 @@ public class Timer : MonoBehaviour
 		}
 		
 		switch (state) {
-			case 1:
-			case 2:
+			case TimerStates.Enter:
+			case TimerStates.Exit:
 				float t = Time.realtimeSinceStartup - startTime;
 				x = Utilities.EaseOutQuad (sx, dx, t <= dt ? t : dt, dt);
 				
 				if (t >= dt) {
-					visible = state == 1;
-					state = 3;
+					visible = state == TimerStates.Enter;
+					state = TimerStates.Done;
 				}
 				break;
 				
-			case 3:
+			case TimerStates.Done:
 				break;
 		}
 		
@@ -193,9 +193,9 @@ public class Timer : MonoBehaviour
 		int multiplier = VScreen.retina ? 2 : 1;
 	
 		switch (state) {
-			case 1:
-			case 2:
-			case 3:
+			case TimerStates.Enter:
+			case TimerStates.Exit:
+			case TimerStates.Done:
 	
 				bool mouseOver;
 	
@@ -232,9 +232,9 @@ public class Timer : MonoBehaviour
 		}
 		
 		switch (state) {
-			case 1:
-			case 2:
-			case 3:			
+			case TimerStates.Enter:
+			case TimerStates.Exit:
+			case TimerStates.Done:			
 				timeRect.x = baseLeftRect.x + (10 * multiplier) + (w/2) - (timeRect.width/2);
 				timeRect.y = 12 * multiplier;
 				
@@ -256,7 +256,7 @@ public class Timer : MonoBehaviour
 				break;
 		}
 		
-		if (state == 3)
+		if (state == TimerStates.Done)
 		if (!Game.instance.levelCompleted && !Game.instance.timedOut) 
 		if ((Platform.computer && (GUI.Button (buttonRect, string.Empty, style) && Screen.showCursor || pauseKeyPressed)) 
 			|| (!Platform.computer && VScreen.FingerJustUp() && buttonRect.Contains(VScreen.currentPosition)))
@@ -298,7 +298,7 @@ public class Timer : MonoBehaviour
 		dt = 1;
 		
 		startTime = Time.realtimeSinceStartup;
-		state = 1;
+		state = TimerStates.Enter;
 		visible = true;
 	}
 	
@@ -309,13 +309,13 @@ public class Timer : MonoBehaviour
 		dt = 0.5f;
 	
 		startTime = Time.realtimeSinceStartup;
-		state = 2;
+		state = TimerStates.Exit;
 		visible = true;
 	}
 	
 	public bool Done ()
 	{
-		return state == 3;
+		return state == TimerStates.Done;
 	}
 	
 	public bool Paused ()
