@@ -31,7 +31,7 @@ public class Checkpoints : MonoBehaviour
 	//1 - transition enter
 	//2 - transition exit
 	//3 - done
-	int state;
+	CheckpointsStates state;
 	float sx;
 	float dx;
 	float dt;
@@ -87,9 +87,9 @@ public class Checkpoints : MonoBehaviour
 	{
 		if (VScreen.retina)
 		{
-			checkpointOn = !(bool)checkpointOn2x ? checkpointOn : checkpointOn2x;
-			checkpointOff = !(bool)checkpointOff2x ? checkpointOff : checkpointOff2x;
-			checkpointLight = !(bool)checkpointLight2x ? checkpointLight : checkpointLight2x;
+			checkpointOn = !checkpointOn2x ? checkpointOn : checkpointOn2x;
+			checkpointOff = !checkpointOff2x ? checkpointOff : checkpointOff2x;
+			checkpointLight = !checkpointLight2x ? checkpointLight : checkpointLight2x;
 		}
 		checkpointOn2x = null;
 		checkpointOff2x = null;
@@ -98,7 +98,7 @@ public class Checkpoints : MonoBehaviour
 	
 	public virtual void AddCheckpoint (CheckPointController checkpoint)
 	{
-		if ((bool)checkpoint)
+		if (checkpoint)
 		{
 			checkpoints.push(checkpoint);
 			checkpoint.SetCallback(new CallableAction(this.CheckpointReached));
@@ -124,25 +124,24 @@ public class Checkpoints : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		float t = HUD.instance.timer.GetPlayerTime();
-		timeString2 = Utilities.RaceTimeToString(t);
+		timeString2 = Utilities.RaceTimeToString(HUD.instance.timer.GetPlayerTime());
 		timeRect2.width = style2.CalcSize(new GUIContent(timeString2)).x;
 		Vector2 v = style2.CalcSize(new GUIContent(timeString2));
 		timeRect2.height = v.y;
 		timeRect2.width = v.x;
-		float dt1 = Time.realtimeSinceStartup - startTime;
+		float elapsed = Time.realtimeSinceStartup - startTime;
 		switch (state)
 		{
-			case 1:
-			case 2:
-				x = Utilities.EaseOutQuad(sx, dx, (dt1 <= dt) ? dt1 : dt, dt);
-				if (dt1 >= dt)
+			case CheckpointsStates.Enter:
+			case CheckpointsStates.Exit:
+				x = Utilities.EaseOutQuad(sx, dx, (elapsed <= dt) ? elapsed : dt, dt);
+				if (elapsed >= dt)
 				{
-					visible = state == 1;
-					state = 3;
+					visible = state == CheckpointsStates.Enter;
+					state = CheckpointsStates.Done;
 				}
 				break;
-			case 3:
+			case CheckpointsStates.Done:
 				break;
 		}
 	}
@@ -204,7 +203,7 @@ public class Checkpoints : MonoBehaviour
 		dx = ex - ox;
 		dt = 1;
 		startTime = Time.realtimeSinceStartup;
-		state = 1;
+		state = CheckpointsStates.Enter;
 		visible = true;
 	}
 
@@ -214,13 +213,13 @@ public class Checkpoints : MonoBehaviour
 		dx = ox - ex;
 		dt = 0.5f;
 		startTime = Time.realtimeSinceStartup;
-		state = 2;
+		state = CheckpointsStates.Exit;
 		visible = true;
 	}
 
 	public virtual bool Done ()
 	{
-		return state == 3;
+		return state == CheckpointsStates.Done;
 	}
 
 	public virtual void Reset ()
