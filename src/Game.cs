@@ -141,11 +141,8 @@ public class Game : ScriptableObject
 		GameStatus.instance.currentStatus.checkpoints = 0;
 		PlayerController.instance.SetRestartToOrigin();
 		PlayerController.instance.RestartPlayer();
-		string loadedLevelName = Application.loadedLevelName;
-		LevelSettings settingsForLevel = GameSettings.instance.GetSettingsForLevel(loadedLevelName);
-		float num = settingsForLevel.maxTime;
-		float dangerTime = settingsForLevel.dangerTime;
-		HUD.instance.timer.Reset(num, dangerTime);
+		LevelSettings settings = GameSettings.instance.GetSettingsForLevel(Application.loadedLevelName);
+		HUD.instance.timer.Reset(settings.maxTime, settings.dangerTime);
 		HUD.instance.timer.SetPaused(true);
 		HUD.instance.checkpoints.Reset();
 		iTween.CameraFadeTo(0.35f, 1f);
