@@ -38,12 +38,11 @@ public class GameStatus : ScriptableObject
 		if (data.Substring(0,1) != "0") data = Crypto.A1Decrypt(data, decryptDict);
 		currentLevel = !isMenu ? loadedLevelNumber : GetInt(data, 0);
 		levels = new UnityScript.Lang.Array();
-		int x = GameSettings.instance.maxLevel;
-		for (int i = 0; i < x; i++)
+		int maxLevel = GameSettings.instance.maxLevel;
+		for (int i = 0; i < maxLevel; i++)
 		{
 			string s = data.Substring(4 + i * 20, 20);
-			LevelStatus a = LevelStatus.New(s);
-			levels.push(a);
+			levels.push(LevelStatus.New(s));
 		}
 		currentStatus = LevelStatus.New();
 		UpdateCrowns();
@@ -174,9 +173,9 @@ public class GameStatus : ScriptableObject
 	public virtual void UpdateCrowns ()
 	{
 		GameSettings settings = GameSettings.instance;
-		int x = settings.maxLevel;
-		crownsLeft = x - 1;
-		for (int i = 0; i < x - 1; i++)
+		int maxLevel = settings.maxLevel;
+		crownsLeft = maxLevel - 1;
+		for (int i = 0; i < maxLevel - 1; i++)
 		{
 			LevelSettings ls = settings.GetSettingsForLevel (i + 1);
 			LevelStatus lst = GetStatusForLevelNumber (i + 1);
@@ -187,7 +186,7 @@ public class GameStatus : ScriptableObject
 		}
 		if (crownsLeft == 0)
 		{
-			LevelStatus ls = GetStatusForLevelNumber(x);
+			LevelStatus ls = GetStatusForLevelNumber(maxLevel);
 			ls.locked = false;
 		}
 	}
@@ -195,8 +194,8 @@ public class GameStatus : ScriptableObject
 	public virtual void Test1 ()
 	{
 		GameSettings gs = GameSettings.instance;
-		int x = gs.maxLevel;
-		for (int i = 0; i < x - 1; i++)
+		int maxLevel = gs.maxLevel;
+		for (int i = 0; i < maxLevel - 1; i++)
 		{
 			LevelSettings ls = gs.GetSettingsForLevel (i + 1);
 			LevelStatus lst = GetStatusForLevelNumber (i + 1);
@@ -218,8 +217,8 @@ public class GameStatus : ScriptableObject
 	public virtual void Test2 ()
 	{
 		GameSettings gs = GameSettings.instance;
-		int x = gs.maxLevel;
-		for (int i = 0; i < x - 1; i++)
+		int maxLevel = gs.maxLevel;
+		for (int i = 0; i < maxLevel - 1; i++)
 		{
 			LevelSettings ls = gs.GetSettingsForLevel (i + 1);
 			LevelStatus lst = GetStatusForLevelNumber (i + 1);
