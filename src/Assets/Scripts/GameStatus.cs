@@ -99,7 +99,7 @@ public class GameStatus : ScriptableObject
 	string EncodeLevelStatuses ()
 	{
 		string data = string.Empty;
-		for (int i = 0; i < 18; i++)
+		for (int i = 0; i < GameSettings.instance.maxLevel; i++)
 		{
 			LevelStatus levelStatus = levels[i] as LevelStatus;
 			string levelCode = levelStatus.Encode();
