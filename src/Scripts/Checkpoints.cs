@@ -126,9 +126,9 @@ public class Checkpoints : MonoBehaviour
 	{
 		timeString2 = Utilities.RaceTimeToString(HUD.instance.timer.GetPlayerTime());
 		timeRect2.width = style2.CalcSize(new GUIContent(timeString2)).x;
-		Vector2 v = style2.CalcSize(new GUIContent(timeString2));
-		timeRect2.height = v.y;
-		timeRect2.width = v.x;
+		Vector2 textSize = style2.CalcSize(new GUIContent(timeString2));
+		timeRect2.height = textSize.y;
+		timeRect2.width = textSize.x;
 		float elapsed = Time.realtimeSinceStartup - startTime;
 		switch (state)
 		{
