@@ -21,7 +21,7 @@ public class DamageController : MonoBehaviour
 
 	private float lastCollisionTime;
 
-	private int state;
+	private DamageStates state;
 
 	private float st;
 
@@ -42,14 +42,13 @@ public class DamageController : MonoBehaviour
 
 	public virtual void Update()
 	{
-		int num = this.state;
-		if (num == 1)
+		if (this.state == DamageStates.Emitting)
 		{
-			float num2 = Time.time - this.st;
-			if (num2 > 0.5f)
+			float elapsedTime = Time.time - this.st;
+			if (elapsedTime > 0.5f)
 			{
 				this.particles.SetActive(false);
-				this.state = 0;
+				this.state = DamageStates.None;
 			}
 		}
 	}
@@ -58,52 +57,51 @@ public class DamageController : MonoBehaviour
 	{
 		float magnitude = collision.relativeVelocity.magnitude;
 		string name = collision.gameObject.name;
-		string a = name;
-		if (a != null)
+		if (name != null)
 		{
-			if (a == "Caja" || a == "Caja grande" || a == "Pared 1" || a == "Pared nueva" || a == "Pared nueva - Agujero" || a == "Pared nueva - Desconchon" || a == "Pared nueva - Hexagono" || a == "Pared nueva - Rota" || a == "Pared nueva - Rota enganche 1" || a == "Pared nueva - Rota enganche 2")
+			if (name == "Caja" || name == "Caja grande" || name == "Pared 1" || name == "Pared nueva" || name == "Pared nueva - Agujero" || name == "Pared nueva - Desconchon" || name == "Pared nueva - Hexagono" || name == "Pared nueva - Rota" || name == "Pared nueva - Rota enganche 1" || name == "Pared nueva - Rota enganche 2")
 			{
 				this.ManageHit(collision, false);
 				return;
 			}
-			if (a == "Tuerca" || a == "Tornillo" || a == "collider.tobera" || a == "collider.tuberiaC" || a == "collider.tuberiaR" || a == "Rueda dentada" || a == "Barandilla nueva" || a == "collider.martillo" || a == "collider.rueda" || a == "torretilla.collider" || a == "molinete3:Layer1")
+			if (name == "Tuerca" || name == "Tornillo" || name == "collider.tobera" || name == "collider.tuberiaC" || name == "collider.tuberiaR" || name == "Rueda dentada" || name == "Barandilla nueva" || name == "collider.martillo" || name == "collider.rueda" || name == "torretilla.collider" || name == "molinete3:Layer1")
 			{
 				this.ManageHit(collision, true);
 				return;
 			}
-			if (a == "rueda2:Layer2")
+			if (name == "rueda2:Layer2")
 			{
 				this.ManageHit(collision, false);
 				HUD.instance.energy.ApplyDamage(magnitude * 1f);
 				return;
 			}
-			if (a == "collider.aspa1.molinete1:Layer2" || a == "collider.aspa2.molinete1:Layer2")
+			if (name == "collider.aspa1.molinete1:Layer2" || name == "collider.aspa2.molinete1:Layer2")
 			{
 				this.ManageHit(collision, true);
 				HUD.instance.energy.ApplyDamage(magnitude * 2f);
 				return;
 			}
-			if (a == "martillo.martillo0" || a == "martillo.martillo90" || a == "ambrosio2:Layer5" || a == "ambrosio2:Layer7" || a == "Bautista.collider")
+			if (name == "martillo.martillo0" || name == "martillo.martillo90" || name == "ambrosio2:Layer5" || name == "ambrosio2:Layer7" || name == "Bautista.collider")
 			{
 				this.ManageHit(collision, true);
 				HUD.instance.energy.ApplyDamage(magnitude * 10f);
 				return;
 			}
-			if (a == "molinete3:Layer2" || a == "molinete3:Layer3" || a == "molinete3:Layer4" || a == "molinete3:Layer5" || a == "calnonix:Layer1" || a == "BolaSangrienta" || a == "BolaSangrienta1" || a == "BolaSangrienta2" || a == "BolaSangrienta3" || a == "BolaSangrienta4" || a == "BolaSangrienta5")
+			if (name == "molinete3:Layer2" || name == "molinete3:Layer3" || name == "molinete3:Layer4" || name == "molinete3:Layer5" || name == "calnonix:Layer1" || name == "BolaSangrienta" || name == "BolaSangrienta1" || name == "BolaSangrienta2" || name == "BolaSangrienta3" || name == "BolaSangrienta4" || name == "BolaSangrienta5")
 			{
 				this.ManageHit(collision, true);
 				HUD.instance.energy.ApplyDamage(magnitude * 5f);
 				return;
 			}
-			if (a == "DeathBox")
+			if (name == "DeathBox")
 			{
 				return;
 			}
 		}
-		float num = Time.time - this.lastCollisionTime;
-		if (num >= 0.2f && !PlayerController.instance.Dying())
+		float flightTime = Time.time - this.lastCollisionTime;
+		if (flightTime >= 0.2f && !PlayerController.instance.Dying())
 		{
-			BallFXController.instance.PlayFloorHit(num * 4f);
+			BallFXController.instance.PlayFloorHit(flightTime * 4f);
 		}
 		if (Time.time - this.lastCollisionTime <= this.allowedFlightTime)
 		{
@@ -127,18 +125,18 @@ public class DamageController : MonoBehaviour
 
 	public virtual void ManageHit(Collision collision, bool metal)
 	{
-		float num = collision.relativeVelocity.magnitude;
-		num += this.rigidbody.velocity.magnitude;
-		if (num <= this.hitThreshold)
+		float speed = collision.relativeVelocity.magnitude;
+		speed += this.rigidbody.velocity.magnitude;
+		if (speed <= this.hitThreshold)
 		{
 			return;
 		}
 		ContactPoint contactPoint = collision.contacts[0];
 		this.particles.transform.position = contactPoint.point;
 		this.particles.SetActive(true);
-		this.state = 1;
+		this.state = DamageStates.Emitting;
 		this.st = Time.time;
-		float volume = num / 2f;
+		float volume = speed / 2f;
 		if (metal)
 		{
 			BallFXController.instance.PlayHitMetal(volume);
