@@ -33,7 +33,7 @@ public class EvilBallController : MonoBehaviour
 
 	private int forceFactor;
 
-	private int state;
+	private EvilBallStates state;
 
 	private AudioSource hitAudio;
 
@@ -61,21 +61,20 @@ public class EvilBallController : MonoBehaviour
 
 	public virtual void Update()
 	{
-		int num = this.state;
-		if (num != 0)
+		if (this.state != EvilBallStates.Stopped)
 		{
-			if (num == 1)
+			if (this.state == EvilBallStates.Moving)
 			{
 				if (this.IsFlying())
 				{
-					this.state = 3;
+					this.state = EvilBallStates.Flying;
 				}
-				float num2 = UnityEngine.Random.value - 0.5f;
-				if (this.PlayerOnRadius(this.attackDistance + num2) && this.AttackIsSafe())
+				float jitter = UnityEngine.Random.value - 0.5f;
+				if (this.PlayerOnRadius(this.attackDistance + jitter) && this.AttackIsSafe())
 				{
 					this.Attack();
 					this.ResetTimer();
-					this.state = 2;
+					this.state = EvilBallStates.Attacking;
 				}
 				if (!this.DirectionIsSafe())
 				{
@@ -90,8 +89,8 @@ public class EvilBallController : MonoBehaviour
 						this.Brake();
 					}
 				}
-				float num3 = Time.time - this.st;
-				if (num3 >= this.moveTime)
+				float elapsedTime = Time.time - this.st;
+				if (elapsedTime >= this.moveTime)
 				{
 					this.ProposeDirection();
 					if (this.ProposalIsSafe())
@@ -105,11 +104,11 @@ public class EvilBallController : MonoBehaviour
 					}
 				}
 			}
-			else if (num == 2)
+			else if (this.state == EvilBallStates.Attacking)
 			{
 				if (this.IsFlying())
 				{
-					this.state = 3;
+					this.state = EvilBallStates.Flying;
 				}
 				if (!this.DirectionIsSafe())
 				{
@@ -120,10 +119,10 @@ public class EvilBallController : MonoBehaviour
 						this.ResetTimer();
 					}
 				}
-				float num3 = Time.time - this.st;
-				if (num3 >= this.moveTime)
+				float elapsedTime = Time.time - this.st;
+				if (elapsedTime >= this.moveTime)
 				{
-					this.state = 1;
+					this.state = EvilBallStates.Moving;
 				}
 			}
 		}
@@ -134,23 +133,23 @@ public class EvilBallController : MonoBehaviour
 			{
 				this.MoveToProposal();
 				this.ResetTimer();
-				this.state = 1;
+				this.state = EvilBallStates.Moving;
 			}
 		}
 	}
 
 	public virtual void ProposeDirection()
 	{
-		float num = UnityEngine.Random.value - 0.5f;
-		Vector2 vector = UnityEngine.Random.insideUnitCircle * this.attackDistance * (1f + num);
-		this.propDirection.x = vector.x;
+		float jitter = UnityEngine.Random.value - 0.5f;
+		Vector2 offset = UnityEngine.Random.insideUnitCircle * this.attackDistance * (1f + jitter);
+		this.propDirection.x = offset.x;
 		this.propDirection.y = 0f;
-		this.propDirection.z = vector.y;
+		this.propDirection.z = offset.y;
 	}
 
 	public virtual void ResetState()
 	{
-		this.state = 0;
+		this.state = EvilBallStates.Stopped;
 		this.rigidbody.Sleep();
 		this.moveTime = 0f;
 	}
@@ -168,7 +167,7 @@ public class EvilBallController : MonoBehaviour
 		this.moveDirection.x = this.propDirection.x;
 		this.moveDirection.y = 0f;
 		this.moveDirection.z = this.propDirection.z;
-		this.rigidbody.AddForce(this.moveDirection * (float)this.forceFactor);
+		this.rigidbody.AddForce(this.moveDirection * this.forceFactor);
 	}
 
 	public virtual bool IsFlying()
@@ -203,9 +202,9 @@ public class EvilBallController : MonoBehaviour
 	public virtual bool PlayerOnRadius(float radius)
 	{
 		Vector3 position = this.transform.position;
-		Vector3 position2 = this.player.transform.position;
-		this.attackDirection = position2 - position;
-		float d = Vector3.Distance(position, position2);
+		Vector3 playerPosition = this.player.transform.position;
+		this.attackDirection = playerPosition - position;
+		float d = Vector3.Distance(position, playerPosition);
 		return !(d > radius);
 	}
 
@@ -255,30 +254,29 @@ public class EvilBallController : MonoBehaviour
 	{
 		float magnitude = collision.relativeVelocity.magnitude;
 		string name = collision.gameObject.name;
-		string a = name;
-		if (a != null)
+		if (name != null)
 		{
-			if (a == "Caja" || a == "Caja grande" || a == "Pared 1" || a == "Pared nueva" || a == "Pared nueva - Agujero" || a == "Pared nueva - Desconchon" || a == "Pared nueva - Hexagono" || a == "Pared nueva - Rota" || a == "Pared nueva - Rota enganche 1" || a == "Pared nueva - Rota enganche 2")
+			if (name == "Caja" || name == "Caja grande" || name == "Pared 1" || name == "Pared nueva" || name == "Pared nueva - Agujero" || name == "Pared nueva - Desconchon" || name == "Pared nueva - Hexagono" || name == "Pared nueva - Rota" || name == "Pared nueva - Rota enganche 1" || name == "Pared nueva - Rota enganche 2")
 			{
 				this.ManageHit(collision, false);
 			}
-			else if (a == "Tuerca" || a == "Tornillo" || a == "collider.tobera" || a == "collider.tuberiaC" || a == "collider.tuberiaR" || a == "Rueda dentada" || a == "Barandilla nueva" || a == "collider.martillo" || a == "collider.rueda" || a == "torretilla.collider" || a == "molinete3:Layer1")
+			else if (name == "Tuerca" || name == "Tornillo" || name == "collider.tobera" || name == "collider.tuberiaC" || name == "collider.tuberiaR" || name == "Rueda dentada" || name == "Barandilla nueva" || name == "collider.martillo" || name == "collider.rueda" || name == "torretilla.collider" || name == "molinete3:Layer1")
 			{
 				this.ManageHit(collision, true);
 			}
-			else if (a == "rueda2:Layer2")
+			else if (name == "rueda2:Layer2")
 			{
 				this.ManageHit(collision, false);
 			}
-			else if (a == "collider.aspa1.molinete1:Layer2" || a == "collider.aspa2.molinete1:Layer2")
+			else if (name == "collider.aspa1.molinete1:Layer2" || name == "collider.aspa2.molinete1:Layer2")
 			{
 				this.ManageHit(collision, true);
 			}
-			else if (a == "martillo.martillo0" || a == "martillo.martillo90" || a == "ambrosio2:Layer5" || a == "ambrosio2:Layer7" || a == "Bautista.collider")
+			else if (name == "martillo.martillo0" || name == "martillo.martillo90" || name == "ambrosio2:Layer5" || name == "ambrosio2:Layer7" || name == "Bautista.collider")
 			{
 				this.ManageHit(collision, true);
 			}
-			else if (a == "molinete3:Layer2" || a == "molinete3:Layer3" || a == "molinete3:Layer4" || a == "molinete3:Layer5" || a == "calnonix:Layer1" || a == "BolaSangrienta" || a == "BolaSangrienta1" || a == "BolaSangrienta2" || a == "BolaSangrienta3" || a == "BolaSangrienta4" || a == "BolaSangrienta5")
+			else if (name == "molinete3:Layer2" || name == "molinete3:Layer3" || name == "molinete3:Layer4" || name == "molinete3:Layer5" || name == "calnonix:Layer1" || name == "BolaSangrienta" || name == "BolaSangrienta1" || name == "BolaSangrienta2" || name == "BolaSangrienta3" || name == "BolaSangrienta4" || name == "BolaSangrienta5")
 			{
 				this.ManageHit(collision, true);
 			}
@@ -287,14 +285,14 @@ public class EvilBallController : MonoBehaviour
 
 	public virtual void ManageHit(Collision collision, bool metal)
 	{
-		float num = collision.relativeVelocity.magnitude;
-		num += this.rigidbody.velocity.magnitude;
-		if (num <= this.hitThreshold)
+		float speed = collision.relativeVelocity.magnitude;
+		speed += this.rigidbody.velocity.magnitude;
+		if (speed <= this.hitThreshold)
 		{
 			return;
 		}
 		ContactPoint contactPoint = collision.contacts[0];
-		float volume = num / 2f;
+		float volume = speed / 2f;
 		if (metal)
 		{
 			this.PlayHitMetal(volume);
