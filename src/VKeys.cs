@@ -17,7 +17,7 @@ public class VKeys : MonoBehaviour
 	private Rect rightRect;
 	private Rect upRect;
 	private Rect downRect;
-	private int state;
+	private RVKeysStates state;
 	private Keyboard keyboard;
 	private int rf;
 	private float st;
@@ -37,15 +37,15 @@ public class VKeys : MonoBehaviour
 	{
 		SetupTextures();
 		rf = VScreen.ppu;
-		state = 1;
+		state = RVKeysStates.Active;
 		float width = VScreen.width;
 		float height = VScreen.height;
-		leftRect = new Rect((20 * rf), (height - 40 * rf - (128 * rf)), (float)(128 * rf), (float)(128 * rf));
-		rightRect = new Rect((leftRect.x + leftRect.width + 10 * rf), leftRect.y, (float)(128 * rf), (float)(128 * rf)
+		leftRect = new Rect((20 * rf), (height - 40 * rf - (128 * rf)), (128 * rf), (128 * rf));
+		rightRect = new Rect((leftRect.x + leftRect.width + 10 * rf), leftRect.y, (128 * rf), (128 * rf)
 		);
-		downRect = new Rect((width - (128 * rf) - (20 * rf)), leftRect.y, (float)(128 * rf), (float)(128 * rf))
+		downRect = new Rect((width - (128 * rf) - (20 * rf)), leftRect.y, (128 * rf), (128 * rf))
 		;
-		upRect = new Rect(downRect.x, (downRect.y - downRect.height - (5 * rf)), (float)(128 * rf), (float)(128 
+		upRect = new Rect(downRect.x, (downRect.y - downRect.height - (5 * rf)), (128 * rf), (128 
 			* rf));
 		if (!leftHanded)
 		{
@@ -75,9 +75,9 @@ public class VKeys : MonoBehaviour
 	{
 		switch(state)
 		{
-			case 0:
+			case RVKeysStates.None:
 				break;
-			case 1:
+			case RVKeysStates.Active:
 				if (gameObject.tag == "0")
 				{
 					left = right = down = up = false;
@@ -109,23 +109,23 @@ public class VKeys : MonoBehaviour
 	}
 	public virtual void OnGUI()
 	{
-		bool debug = gameObject.tag == "0";
+		bool disabled = gameObject.tag == "0";
 		switch(state)
 		{
-			case 0:
+			case RVKeysStates.None:
 				return;
-			case 1:
-				float _alpha1 = debug ? minAlpha : (left ? 1f : alpha);
-				GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, _alpha1);
+			case RVKeysStates.Active:
+				float leftAlpha = disabled ? minAlpha : (left ? 1f : alpha);
+				GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, leftAlpha);
 				GUI.DrawTexture(leftRect, leftTexture);
-				float _alpha2 = debug ? minAlpha : (right ? 1f : alpha);
-				GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, _alpha2);
+				float rightAlpha = disabled ? minAlpha : (right ? 1f : alpha);
+				GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, rightAlpha);
 				GUI.DrawTexture(rightRect, rightTexture);
-				float _alpha3 = debug ? minAlpha : (up ? 1f : alpha);
-				GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, _alpha3);
+				float upAlpha = disabled ? minAlpha : (up ? 1f : alpha);
+				GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, upAlpha);
 				GUI.DrawTexture(upRect, upTexture);
-				float _alpha4 = debug ? minAlpha : (down ? 1f : alpha);
-				GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, _alpha4);
+				float downAlpha = disabled ? minAlpha : (down ? 1f : alpha);
+				GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, downAlpha);
 				GUI.DrawTexture(downRect, downTexture);
 				break;
 			default:
