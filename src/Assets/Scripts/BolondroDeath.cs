@@ -8,7 +8,7 @@ public class BolondroDeath : MonoBehaviour {
 	
 	private GameObject target;
 	
-	private int state;
+	private DeathStates state;
 	private float st;
 	
 	public virtual void Awake()
@@ -29,9 +29,9 @@ public class BolondroDeath : MonoBehaviour {
 	public virtual void Explode()
 	{
 		st = Time.time;
-		state = 1;
+		state = DeathStates.Explosion;
 		
-		ParticleSystem particles = (ParticleSystem)trail.GetComponent(typeof(ParticleSystem)) as ParticleSystem;
+		ParticleSystem particles = (ParticleSystem)trail.GetComponent(typeof(ParticleSystem));
 		particles.Stop();
 		trail.renderer.enabled = false;
 		
@@ -53,24 +53,24 @@ public class BolondroDeath : MonoBehaviour {
 		float timeSinceStart;
 		switch(state)
 		{
-		case 1:
+		case DeathStates.Explosion:
 			timeSinceStart = Time.time - st;
 			if(timeSinceStart >= 0.1f)
 			{
 				explosion.particleEmitter.emit = false;
-				state = 2;
+				state = DeathStates.Clear;
 				st = Time.time;
 			}
 			break;
-		case 2:
+		case DeathStates.Clear:
 			timeSinceStart = Time.time - st;
 			if(timeSinceStart >= 0.5f)
 			{
 				trail.renderer.enabled = true;
-				ParticleSystem particles = (ParticleSystem)trail.GetComponent(typeof(ParticleSystem)) as ParticleSystem;
+				ParticleSystem particles = (ParticleSystem)trail.GetComponent(typeof(ParticleSystem));
 				particles.Play();
 				
-				state = 0;
+				state = DeathStates.None;
 			}
 			break;	
 		}
