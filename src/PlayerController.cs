@@ -92,10 +92,8 @@ public class PlayerController : MonoBehaviour
 					var camera = CameraController2.instance.CamRef();
 					var eulerAngles = camera.transform.eulerAngles;
                     var y = camera.transform.eulerAngles.y + 0.05f;
-					var _tweenArg0 = camera.transform.eulerAngles;
-					_tweenArg0.y = y;
-					var __tweenArg0 = _tweenArg0;
-					camera.transform.eulerAngles = __tweenArg0;
+					eulerAngles.y = y;
+					camera.transform.eulerAngles = eulerAngles;
 				}
 			}
 		}
@@ -109,7 +107,6 @@ public class PlayerController : MonoBehaviour
 	}
 	public virtual void RestartPlayer()
 	{
-		var __this__ = this;
 		AreaController.enableUpdate = true;
 		AreaController.UpdateVisibility();
 		GameObject camPivot = CameraController2.instance.CamRef();
@@ -147,7 +144,7 @@ public class PlayerController : MonoBehaviour
 		target.rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 		target.rigidbody.constraints = RigidbodyConstraints.None;
 		HUD.instance.energy.RestoreSpeed();
-		__this__.FireCallbacks();
+		FireCallbacks();
 	}
 	public virtual void DestroyPlayer()
 	{
