@@ -24,11 +24,10 @@ public class ProjectorController : MonoBehaviour
 	public virtual void Update()
 	{
 		transform.position = target.transform.position;
-		float _tweenArg0 = (transform.position.y + OffsetY);
-		var _tweenArg1 = transform.position;
-		_tweenArg1.y = _tweenArg0;
-		var __tweenArg0 = _tweenArg1;
-		transform.position = __tweenArg0;
+		float y = (transform.position.y + OffsetY);
+		var position = transform.position;
+		position.y = y;
+		transform.position = position;
 	}
 	public virtual void Main()
 	{

@@ -13,11 +13,10 @@ public class ShadowController : MonoBehaviour
 	public virtual void Update()
 	{
 		gameObject.transform.position = target.transform.position;
-		float _tweenArg0 = (gameObject.transform.position.y + OffsetY);
-		var _tweenArg1 = gameObject.transform.position;
-		_tweenArg1.y = _tweenArg0;
-		var __tweenArg0 = _tweenArg1;
-		gameObject.transform.position = __tweenArg0;
+		float y = (gameObject.transform.position.y + OffsetY);
+		var position = gameObject.transform.position;
+		position.y = y;
+		gameObject.transform.position = position;
 	}
 	public virtual void Main()
 	{
