@@ -57,9 +57,8 @@ public class BallFXController : MonoBehaviour {
 	
 	public void  OnCollisionStay (Collision collision)
 	{
-		BallFXController THIS = this;
-		THIS.ManageRollFX(collision, rollClip, SUELO_LAYER, 0.5f, 20);
-		THIS.ManageRollFX(collision, slideClip, HIELO_LAYER, 1.0f, 5);
+		ManageRollFX(collision, rollClip, SUELO_LAYER, 0.5f, 20);
+		ManageRollFX(collision, slideClip, HIELO_LAYER, 1.0f, 5);
 	}
 
 	public void  OnCollisionExit (Collision collision)
