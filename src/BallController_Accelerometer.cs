@@ -35,7 +35,7 @@ public class BallController_Accelerometer : MonoBehaviour {
 	
  	public void  Update ()
 	{
-		if (Preferences.instance.control != 3) {
+		if (Preferences.instance.control != (int)MobileControls.Accelerometer) {
 			return;
 		}
 		if (PlayerController.instance.Dying()) {
@@ -91,7 +91,7 @@ public class BallController_Accelerometer : MonoBehaviour {
 	
 	public void  OnGUI ()
 	{
-		if (Preferences.instance.control != 3) {
+		if (Preferences.instance.control != (int)MobileControls.Accelerometer) {
 			return ;
 		}
 		

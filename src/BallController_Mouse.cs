@@ -19,7 +19,7 @@ public class BallController_Mouse : MonoBehaviour {
 	
 	public void  Update ()
 	{
-		if (Preferences.instance.control != 1 && Preferences.instance.control != 2) {
+		if (Preferences.instance.control != (int)ComputerControls.Mouse && Preferences.instance.control != (int)ComputerControls.Trackpad) {
 			return;
 		}
 		if (PlayerController.instance.Dying()) {
@@ -38,7 +38,7 @@ public class BallController_Mouse : MonoBehaviour {
 			return;
 		}
 		
-		bool mControl = (Preferences.instance.control == 2);
+		bool mControl = (Preferences.instance.control == (int)ComputerControls.Trackpad);
 		
 		Vector2 delta = (mControl) ? Mouse.delta : Mouse.dragDelta;
 		float dx = delta.x / rf;

@@ -73,8 +73,8 @@ public class BallController_VKeys : MonoBehaviour {
 	
 	public void  ActivateFrontends()
 	{
-		frontendL.SetActive(Preferences.instance.control == 2);
-		frontendR.SetActive(Preferences.instance.control == 1);
+		frontendL.SetActive(Preferences.instance.control == (int)MobileControls.KeysL);
+		frontendR.SetActive(Preferences.instance.control == (int)MobileControls.KeysR);
 	}
 	
 	public void  DeactivateFrontends ()

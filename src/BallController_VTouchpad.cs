@@ -23,7 +23,7 @@ public class BallController_VTouchpad : MonoBehaviour {
 	
 	public void  Update ()
 	{
-		if (Preferences.instance.control != 0) {
+		if (Preferences.instance.control != (int)MobileControls.Touchpad) {
 			return;
 		}
 		if (PlayerController.instance.Dying()) {
