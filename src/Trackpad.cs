@@ -55,11 +55,11 @@ public class Trackpad : MonoBehaviour {
 		right.y = 0;
 
 
-		float temp = force * Time.deltaTime;
+		float theForce = force * Time.deltaTime;
 		
 		if (dy != 0)
-		rigidbody.AddForce(forward * temp  *  -dy * Time.deltaTime, ForceMode.Acceleration);
+		rigidbody.AddForce(forward * theForce  *  -dy * Time.deltaTime, ForceMode.Acceleration);
 		if (dx != 0)
-		rigidbody.AddForce(right * temp * dx * Time.deltaTime, ForceMode.Acceleration);
+		rigidbody.AddForce(right * theForce * dx * Time.deltaTime, ForceMode.Acceleration);
 	}
 }
