@@ -18,7 +18,7 @@ public class BolondroTrailController : MonoBehaviour {
 		transform.position = player.transform.position;
 		float y = transform.position.y + OffsetY;
 		Vector3 p = transform.position;
-		transform.position = p = new Vector3
+		transform.position = new Vector3
 		(
 			p.x, y, p.z
 		);
