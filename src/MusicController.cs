@@ -14,7 +14,7 @@ public class MusicController : MonoBehaviour
 	public bool menu = false;
 	
 	float st = 0;
-	int state = 0;
+	MusicStates state = MusicStates.None;
 	bool stopped;
 	
 	AudioSource ambientAudio = null;
@@ -49,7 +49,7 @@ public class MusicController : MonoBehaviour
 		
 		switch (state) {
 	
-			case 2:
+			case MusicStates.WaitDanger:
 				// timeout fade in
 				if (t >= 3) {
 					if (Game.instance.timedOut) {
@@ -60,11 +60,11 @@ public class MusicController : MonoBehaviour
 						PlayerController.instance.StartFlyAround ();
 					}
 					
-					state = 0;
+					state = MusicStates.None;
 				}
 				break;
 				
-			case 1:
+			case MusicStates.WaitGoal:
 				// goal fade in
 				if (t >= 2) {
 					if (Game.instance.levelCompleted) {
@@ -75,7 +75,7 @@ public class MusicController : MonoBehaviour
 						PlayerController.instance.StartFlyAround ();
 					}
 					
-					state = 0;
+					state = MusicStates.None;
 				}
 				break;
 		}
@@ -138,7 +138,7 @@ public class MusicController : MonoBehaviour
 	public void PlayTimeout ()
 	{
 		st = Time.realtimeSinceStartup; 
-		state = 2;
+		state = MusicStates.WaitDanger;
 	}
 	
 	public void PlayGoal ()
@@ -146,7 +146,7 @@ public class MusicController : MonoBehaviour
 		gameObject.audio.Stop ();
 	
 		st = Time.realtimeSinceStartup; 
-		state = 1;
+		state = MusicStates.WaitGoal;
 	}
 	
 	public void Configure ()
