@@ -12,18 +12,14 @@ public class GoalController : MonoBehaviour
 	
 	GameObject player;
 	float startTime;
-	int state;
+	GoalStates state;
 	Vector3 p0;
 	
 	public virtual void Awake ()
 	{
 		instance = this;
 		player = PlayerController.instance.Target();
-		state = 0;
-		Vector3 pos = Vector3.zero;
-		pos.x = transform.position.x;
-		pos.y = transform.position.y;
-		pos.z = transform.position.z;
+		state = GoalStates.None;
 	}
 	
 	public virtual void Start ()
@@ -35,7 +31,7 @@ public class GoalController : MonoBehaviour
 	{
 		switch (state)
 		{
-			case 1:
+			case GoalStates.Animating:
 				p0 = transform.position;
 				Vector3 p1 = player.transform.position;
 				p0.y = p1.y;
@@ -46,14 +42,14 @@ public class GoalController : MonoBehaviour
 				float t = Time.time - startTime;
 				if (t >= 1)
 				{
-					state = 2;
+					state = GoalStates.Done;
 				}
 				break;
-			case 2:
+			case GoalStates.Done:
 				player.rigidbody.Sleep();
 				player.rigidbody.velocity = Vector3.zero;
 				MenuSystem2.instance.EnterCompleted();
-				state = 0;
+				state = GoalStates.None;
 				break;
 		}
 	}
@@ -69,7 +65,7 @@ public class GoalController : MonoBehaviour
 			float oldBestTime = gs.GetStatusForLevelNumber(gs.currentLevel).time;
 			gs.oldBestTime = oldBestTime;
 			gs.currentStatus.time = HUD.instance.timer.GetPlayerTime();
-			state = 1;
+			state = GoalStates.Animating;
 			particles.SetActive(true);
 			(particles.GetComponent(typeof(ParticleSystem)) as ParticleSystem).Play();
 			startTime = Time.time;
