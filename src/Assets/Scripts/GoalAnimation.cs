@@ -3,7 +3,7 @@ using UnityEngine;
 [System.Serializable]
 public class GoalAnimation : MonoBehaviour
 {
-	float tocameelprepucio;
+	float phase;
 	
 	public virtual void Start ()
 	{
@@ -12,9 +12,9 @@ public class GoalAnimation : MonoBehaviour
 	
 	public virtual void Update ()
 	{
-		gameObject.transform.localScale = new Vector3(0.6f + Mathf.Sin(tocameelprepucio) / 15, 0, 0.6f + Mathf.Sin(tocameelprepucio) / 15);
+		gameObject.transform.localScale = new Vector3(0.6f + Mathf.Sin(phase) / 15, 0, 0.6f + Mathf.Sin(phase) / 15);
 		gameObject.transform.Rotate(0, 200 * Time.deltaTime, 0);
-		tocameelprepucio += Time.deltaTime * 10;
+		phase += Time.deltaTime * 10;
 	}
 	
 }
