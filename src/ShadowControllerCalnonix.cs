@@ -15,11 +15,9 @@ public class ShadowControllerCalnonix : MonoBehaviour
 	}
 	public virtual void Update()
 	{
-		float _tweenArg0 = y;
-		var _tweenArg1 = gameObject.transform.position;
-		_tweenArg1.y = _tweenArg0;
-		var __tweenArg0 = _tweenArg1;
-		gameObject.transform.position = __tweenArg0;
+		var position = gameObject.transform.position;
+		position.y = y;
+		gameObject.transform.position = position;
 	}
 	public virtual void Main()
 	{
