@@ -24,7 +24,7 @@ public class RVisibleArea : MonoBehaviour {
 		transform.position = reference.transform.position;
 
 		// obtener todos los objetos
-		gos = (Array)((Object[])FindObjectsOfType(typeof(GameObject)));
+		gos = FindObjectsOfType(typeof(GameObject));
 		
 		// ocultar
 		for (int i = 0; i < gos.length; i++) {

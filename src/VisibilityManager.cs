@@ -9,7 +9,7 @@ public class VisibilityManager : MonoBehaviour {
 	
 	public void  Awake ()
 	{
-		gos = (Array)((Object[])FindObjectsOfType(typeof(GameObject)));
+		gos = FindObjectsOfType(typeof(GameObject));
 		for (int i = 0; i < gos.length; i++) {
 			GameObject go = gos[i] as GameObject;
 			if (go == character || go == gameObject) {
@@ -21,8 +21,8 @@ public class VisibilityManager : MonoBehaviour {
 			}
 
 			
-			ExcludeFromAreas n = (ExcludeFromAreas)go.GetComponent("ExcludeFromAreas");
-			if (n != null) {
+			ExcludeFromAreas exclude = (ExcludeFromAreas)go.GetComponent("ExcludeFromAreas");
+			if (exclude != null) {
 				continue;
 			}
 			
@@ -32,8 +32,8 @@ public class VisibilityManager : MonoBehaviour {
 				goStub.layer = go.layer;
 				goStub.transform.position = go.transform.position;
 				goStub.transform.localScale = go.renderer.bounds.size;
-				VisibilityController temp = (VisibilityController)goStub.GetComponent("VisibilityController");
-			 	temp.linkedObject = go;
+				VisibilityController stubController = (VisibilityController)goStub.GetComponent("VisibilityController");
+			 	stubController.linkedObject = go;
 				go.SetActive(false);
 			}
 		}
