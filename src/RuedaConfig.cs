@@ -12,9 +12,9 @@ public class RuedaConfig : MonoBehaviour
 		while (enumerator.MoveNext())
 		{
 			object current = enumerator.Current;
-			var i = current as AnimationState;
+			var animationState = current as AnimationState;
 			UnityRuntimeServices.Update(enumerator, current);
-			i.speed = 3f;
+			animationState.speed = 3f;
 		}
 	}
 	public virtual void Main()
