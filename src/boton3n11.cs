@@ -20,9 +20,8 @@ public class boton3n11 : MonoBehaviour
 		}
 		if (!yalohecho)
 		{
-			GameObject foco = null;
-			foco = GameObject.Find("Suelo_mov_lateral3");
-			foco.animation.Play();
+			GameObject suelo = GameObject.Find("Suelo_mov_lateral3");
+			suelo.animation.Play();
 			yalohecho = true;
 		}
 	}
