@@ -26,10 +26,10 @@ public class Stats : MonoBehaviour {
 	
 	public virtual void Awake() 
 	{
-		string name = "Fonts/Arial24";
-		font = Resources.Load(name) as Font;
+		string fontPath = "Fonts/Arial24";
+		font = Resources.Load(fontPath) as Font;
 		if(!font)
-			Debug.Log ("Warning: " + name + " not found in Assets/Resources/" );
+			Debug.Log ("Warning: " + fontPath + " not found in Assets/Resources/" );
 	}
 	
 	public virtual void Start()
