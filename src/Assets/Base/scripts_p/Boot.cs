@@ -6,7 +6,7 @@ public class Boot : UnityEngine.MonoBehaviour
 {
     public int nextLevel;
 
-    private int state;
+    private BootStates state;
 
     public Boot()
     {
@@ -15,7 +15,7 @@ public class Boot : UnityEngine.MonoBehaviour
 
     public virtual void Start()
     {
-        this.state = 0;
+        this.state = BootStates.Enter;
     }
 
     public virtual bool RetinaHackRequired()
@@ -45,23 +45,22 @@ public class Boot : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        int num = this.state;
-        switch (num)
+        switch (this.state)
         {
-            case 0:
+            case BootStates.Enter:
                 UnityEngine.Debug.Log("Booting...");
-                this.state = !this.RetinaHackRequired() ? 3 : 1;
+                this.state = !this.RetinaHackRequired() ? BootStates.Exit : BootStates.DoHack;
                 break;
-            case 1:
+            case BootStates.DoHack:
                 UnityEngine.Debug.Log("Retina hack required.");
                 UnityEngine.Screen.fullScreen = false;
-                this.state = 2;
+                this.state = BootStates.FinishHack;
                 break;
-            case 2:
+            case BootStates.FinishHack:
                 UnityEngine.Screen.fullScreen = true;
-                this.state = 3;
+                this.state = BootStates.Exit;
                 break;
-            case 3:
+            case BootStates.Exit:
                 UnityEngine.Application.LoadLevel(this.nextLevel < 0
                     ? UnityEngine.Application.levelCount + this.nextLevel
                     : this.nextLevel);
