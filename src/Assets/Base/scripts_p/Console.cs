@@ -53,20 +53,20 @@ public class Console : UnityEngine.MonoBehaviour
     public virtual void Start()
     {
         float width = VScreen.width;
-        float num = VScreen.height;
-        int pPU = VScreen.ppu;
-        int num2 = 30 * pPU;
-        int num3 = 30 * pPU;
-        this.gap = 10 * pPU;
-        this.switchRect = new UnityEngine.Rect(width - num2 - this.gap, num - num3 - this.gap, (float) num2,
-            (float) num3);
-        float height = num / 4;
-        this.boxRect = new UnityEngine.Rect(this.gap, num - this.gap * 2 - height - num3, width - this.gap * 2, height);
+        float screenHeight = VScreen.height;
+        int ppu = VScreen.ppu;
+        int switchWidth = 30 * ppu;
+        int switchHeight = 30 * ppu;
+        this.gap = 10 * ppu;
+        this.switchRect = new UnityEngine.Rect(width - switchWidth - this.gap, screenHeight - switchHeight - this.gap, switchWidth,
+            switchHeight);
+        float height = screenHeight / 4;
+        this.boxRect = new UnityEngine.Rect(this.gap, screenHeight - this.gap * 2 - height - switchHeight, width - this.gap * 2, height);
         this.consoleRect = new UnityEngine.Rect(this.boxRect.x + this.gap, this.boxRect.y + this.gap,
             this.boxRect.width - this.gap * 2, this.boxRect.height - this.gap * 2);
         this.charSize = style.CalcSize(new UnityEngine.GUIContent("A"));
-        this.lineGap = 2 * pPU;
-        this.contentRect = new UnityEngine.Rect(0, 0, this.consoleRect.width - num2,
+        this.lineGap = 2 * ppu;
+        this.contentRect = new UnityEngine.Rect(0, 0, this.consoleRect.width - switchWidth,
             this.charSize.y * (this.maxLines + this.lineGap));
         this.scrollPosition = new UnityEngine.Vector2(0, 0);
         this.lineRect = new UnityEngine.Rect(0, 0, this.contentRect.width, this.charSize.y + this.lineGap);
@@ -83,8 +83,7 @@ public class Console : UnityEngine.MonoBehaviour
         this.lines.Push(logString);
         this.scrollPosition.y =
             this.charSize.y * (this.lines.length + this.lineGap) - this.consoleRect.height;
-        UnityEngine.LogType num = type;
-        switch (num)
+        switch (type)
         {
             case UnityEngine.LogType.Error:
                 this.colors.Push("error");
@@ -111,16 +110,16 @@ public class Console : UnityEngine.MonoBehaviour
         UnityEngine.GUI.Box(this.boxRect, string.Empty);
         scrollPosition =
             UnityEngine.GUI.BeginScrollView(this.consoleRect, this.scrollPosition, this.contentRect);
-        float num = 0;
-        for (int num2 = 0; num2 < this.lines.length; num2++)
+        float y = 0;
+        for (int i = 0; i < this.lines.length; i++)
         {
-            string text = this.lines[num2] as string;
-            string text2 = this.colors[num2] as string;
-            if (text2 == "error")
+            string line = this.lines[i] as string;
+            string colorName = this.colors[i] as string;
+            if (colorName == "error")
             {
                 this.style.normal.textColor = this.errorColor;
             }
-            else if (text2 == "warning")
+            else if (colorName == "warning")
             {
                 this.style.normal.textColor = this.warningColor;
             }
@@ -129,9 +128,9 @@ public class Console : UnityEngine.MonoBehaviour
                 this.style.normal.textColor = this.logColor;
             }
 
-            this.lineRect.y = num;
-            UnityEngine.GUI.Label(this.lineRect, text, this.style);
-            num += this.lineRect.height;
+            this.lineRect.y = y;
+            UnityEngine.GUI.Label(this.lineRect, line, this.style);
+            y += this.lineRect.height;
         }
 
         UnityEngine.GUI.EndScrollView();
