@@ -7,44 +7,43 @@ public class Crypto : UnityEngine.ScriptableObject
 {
     public static string A1Encrypt(string s, Hashtable d)
     {
-        string text = string.Empty;
-        for (int num = 0; num < Prelude.get_length(s); num++)
+        string encrypted = string.Empty;
+        for (int i = 0; i < Prelude.get_length(s); i++)
         {
-            string index = s.Substring(num, 1);
-            string text2 = d[index] as string;
-            int index2 = UnityEngine.Mathf.FloorToInt(UnityEngine.Random.value * Prelude.get_length(text2));
-            string text3 = text2.Substring(index2, 1);
-            text = text + text3;
+            string digit = s.Substring(i, 1);
+            string codes = d[digit] as string;
+            int pick = UnityEngine.Mathf.FloorToInt(UnityEngine.Random.value * Prelude.get_length(codes));
+            encrypted = encrypted + codes.Substring(pick, 1);
         }
 
-        return text;
+        return encrypted;
     }
 
     public static string A1Decrypt(string s, Hashtable d)
     {
-        string text = string.Empty;
-        for (int num = 0; num < Prelude.get_length(s); num++)
+        string decrypted = string.Empty;
+        for (int i = 0; i < Prelude.get_length(s); i++)
         {
-            string index = s.Substring(num, 1);
-            string str = d[index] as string;
-            text = text + str;
+            string code = s.Substring(i, 1);
+            string digit = d[code] as string;
+            decrypted = decrypted + digit;
         }
 
-        return text;
+        return decrypted;
     }
 
     public static Hashtable CreateA1DecryptDict(Hashtable d)
     {
         Hashtable hashtable = new Hashtable();
-        string text = "0123456789";
-        for (int num = 0; num < Prelude.get_length(text); num++)
+        string digits = "0123456789";
+        for (int n = 0; n < Prelude.get_length(digits); n++)
         {
-            string text2 = text.Substring(num, 1);
-            string text3 = d[text2] as string;
-            for (int i = 0; i < Prelude.get_length(text3); i++)
+            string digit = digits.Substring(n, 1);
+            string codes = d[digit] as string;
+            for (int i = 0; i < Prelude.get_length(codes); i++)
             {
-                string key = text3.Substring(i, 1);
-                hashtable.Add(key, text2);
+                string key = codes.Substring(i, 1);
+                hashtable.Add(key, digit);
             }
         }
 
