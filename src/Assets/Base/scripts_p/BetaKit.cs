@@ -31,38 +31,31 @@ public class BetaKit : UnityEngine.MonoBehaviour
 
     public virtual void Start()
     {
-        int pPU = VScreen.ppu;
+        int ppu = VScreen.ppu;
 
         string path = !VScreen.retina ? "Fonts/Arial15" : "Fonts/Arial30";
         font = UnityEngine.Resources.Load(path) as UnityEngine.Font;
         this.message = string.Empty;
-        this.messageRect = new UnityEngine.Rect((float) (5 * pPU), VScreen.height - 42 * pPU,
-            VScreen.width - 10 * pPU, (float) (37 * pPU));
-        this.saveRect = new UnityEngine.Rect((float) (5 * pPU), VScreen.height - 64 * pPU, VScreen.width - 10 * pPU,
-            (float) (20 * pPU));
-        this.betaRect = new UnityEngine.Rect(VScreen.width - VScreen.height / 2f - 10 * pPU,
-            VScreen.height / 2f - 10 * pPU, VScreen.height, (float) (20 * pPU));
-        this.pivot = new UnityEngine.Vector2(VScreen.width - 10 * pPU, VScreen.height / 2f);
+        this.messageRect = new UnityEngine.Rect(5 * ppu, VScreen.height - 42 * ppu,
+            VScreen.width - 10 * ppu, 37 * ppu);
+        this.saveRect = new UnityEngine.Rect(5 * ppu, VScreen.height - 64 * ppu, VScreen.width - 10 * ppu,
+            20 * ppu);
+        this.betaRect = new UnityEngine.Rect(VScreen.width - VScreen.height / 2f - 10 * ppu,
+            VScreen.height / 2f - 10 * ppu, VScreen.height, 20 * ppu);
+        this.pivot = new UnityEngine.Vector2(VScreen.width - 10 * ppu, VScreen.height / 2f);
         this.alpha = 1;
         this.style = new UnityEngine.GUIStyle();
-        UnityEngine.GUIStyle style = this.style;
-        style.alignment = UnityEngine.TextAnchor.MiddleCenter;
+        this.style.alignment = UnityEngine.TextAnchor.MiddleCenter;
     }
 
     public virtual void Update()
     {
         if (!this.showSaveInfo) return;
-        float num = UnityEngine.Time.realtimeSinceStartup - this.st;
-        bool value = default(bool);
-        value = !(num < 0.5f);
-        if (value) this.alpha = 1;
-        value = !(num < 3);
-        if (value) this.showSaveInfo = false;
-        float value2 = default(float);
-        value = !(num < 1);
-        if (!value) return;
-        value2 = 1 - (num - 1) / 2;
-        this.alpha = value2;
+        float elapsed = UnityEngine.Time.realtimeSinceStartup - this.st;
+        if (!(elapsed < 0.5f)) this.alpha = 1;
+        if (!(elapsed < 3)) this.showSaveInfo = false;
+        if (elapsed < 1) return;
+        this.alpha = 1 - (elapsed - 1) / 2;
     }
 
     public virtual void OnGUI()
@@ -70,7 +63,7 @@ public class BetaKit : UnityEngine.MonoBehaviour
         UnityEngine.GUI.depth = 0;
         this.style.normal.textColor = this.color;
         UnityEngine.GUI.skin.font = font;
-        UnityEngine.GUI.skin.settings.cursorFlashSpeed = (float) 1;
+        UnityEngine.GUI.skin.settings.cursorFlashSpeed = 1;
         UnityEngine.GUIUtility.RotateAroundPivot(270, this.pivot);
         UnityEngine.GUI.Label(this.betaRect, "© 2019 CONTOSO STUDIO - BETA VERSION - ONLY FOR TESTING PURPOSES", this.style);
         UnityEngine.GUIUtility.RotateAroundPivot(-270, this.pivot);
@@ -98,10 +91,10 @@ public class BetaKit : UnityEngine.MonoBehaviour
             {
                 this.showMessage = !this.showMessage;
                 if (this.showMessage) UnityEngine.GUI.FocusControl("message");
-                int num = default(int);
-                if (this.showMessage) num = 0;
-                else num = 1;
-                UnityEngine.Time.timeScale = (float) num;
+                int timeScale = default(int);
+                if (this.showMessage) timeScale = 0;
+                else timeScale = 1;
+                UnityEngine.Time.timeScale = timeScale;
             }
 
             if (current.keyCode == UnityEngine.KeyCode.S && current.control)
