@@ -39,22 +39,22 @@ public class AreaController : UnityEngine.MonoBehaviour
 
                     if (!areaItem.excluded)
                     {
-                        bool value = default(bool);
+                        bool inside = default(bool);
                         if (gameObject.GetComponent<UnityEngine.ParticleSystem>() != null)
                         {
-                            value = ((UnityEngine.Component) this).collider.bounds.Contains(gameObject.transform.position);
+                            inside = this.collider.bounds.Contains(gameObject.transform.position);
                         }
-                        else if ((bool) gameObject.renderer)
+                        else if (gameObject.renderer)
                         {
-                            value = ((UnityEngine.Component) this).collider.bounds.Intersects(gameObject.renderer.bounds);
+                            inside = this.collider.bounds.Intersects(gameObject.renderer.bounds);
                         }
                         else if (gameObject.GetComponent<UnityEngine.Animation>() != null ||
-                                 (UnityEngine.Object) gameObject.particleEmitter != (UnityEngine.Object) null)
+                                 gameObject.particleEmitter != null)
                         {
-                            value = ((UnityEngine.Component) this).collider.bounds.Contains(gameObject.transform.position);
+                            inside = this.collider.bounds.Contains(gameObject.transform.position);
                         }
 
-                        areaItem.mask = areaItem.mask + (!value ? 0 : this.checkMask);
+                        areaItem.mask = areaItem.mask + (!inside ? 0 : this.checkMask);
                     }
                 }
             }
@@ -63,26 +63,26 @@ public class AreaController : UnityEngine.MonoBehaviour
 
     public virtual void OnTriggerEnter(UnityEngine.Collider other)
     {
-        bool flag = ((UnityEngine.Component) other).gameObject == AreaController.activator;
-        if (flag)
+        bool activate = other.gameObject == AreaController.activator;
+        if (activate)
         {
-            flag = (AreaController.areasMask & this.checkMask) == 0;
+            activate = (AreaController.areasMask & this.checkMask) == 0;
         }
 
-        if (!flag) return;
+        if (!activate) return;
         AreaController.areasMask += this.checkMask;
         AreaController.UpdateVisibility();
     }
 
     public virtual void OnTriggerExit(UnityEngine.Collider other)
     {
-        bool flag = ((UnityEngine.Component) other).gameObject == AreaController.activator;
-        if (flag)
+        bool deactivate = other.gameObject == AreaController.activator;
+        if (deactivate)
         {
-            flag = (AreaController.areasMask & this.checkMask) != 0;
+            deactivate = (AreaController.areasMask & this.checkMask) != 0;
         }
 
-        if (!flag) return;
+        if (!deactivate) return;
         AreaController.areasMask -= this.checkMask;
         AreaController.UpdateVisibility();
     }
