@@ -22,18 +22,16 @@ public class MaterialSwitcher : UnityEngine.MonoBehaviour
         }
 
         string name = ((UnityEngine.Object) this.material).name;
-        bool value = default(bool);
-        value = name.EndsWith("@HD");
-        if (value) value = !this.materialHD;
-        if (value)
+        bool materialIsHD = name.EndsWith("@HD");
+        if (materialIsHD) materialIsHD = !this.materialHD;
+        if (materialIsHD)
         {
             name = name.Substring(0, Prelude.get_length(name) - Prelude.get_length("@HD"));
             MaterialSwitcher.materialsHD.Add(name, this.material);
             return;
         }
 
-        value = !this.materialHD;
-        if (value) UnityEngine.Debug.LogError("HD Material required.");
+        if (!this.materialHD) UnityEngine.Debug.LogError("HD Material required.");
         MaterialSwitcher.materialsHD.Add(name, this.materialHD);
     }
 
@@ -49,18 +47,18 @@ public class MaterialSwitcher : UnityEngine.MonoBehaviour
     public virtual void Start()
     {
         if (MaterialSwitcher.switchDone) return;
-        UnityEngine.GameObject[] array =
+        UnityEngine.GameObject[] gameObjects =
             (UnityEngine.GameObject[]) UnityEngine.Object.FindObjectsOfType(typeof(UnityEngine.GameObject));
-        for (int num = 0; num < array.Length; num++)
+        for (int i = 0; i < gameObjects.Length; i++)
         {
-            UnityEngine.GameObject gameObject = array[num];
+            UnityEngine.GameObject gameObject = gameObjects[i];
             if (!gameObject.renderer) continue;
             UnityEngine.Material[] materials = gameObject.renderer.materials;
             if (materials == null) continue;
-            for (int num2 = 0; num2 < materials.Length; num2++)
+            for (int j = 0; j < materials.Length; j++)
             {
                 UnityEngine.Material hDMaterial =
-                    MaterialSwitcher.GetHDMaterial(((UnityEngine.Object) materials[num2]).name);
+                    MaterialSwitcher.GetHDMaterial(materials[j].name);
                 if (hDMaterial) gameObject.renderer.material = hDMaterial;
             }
         }
