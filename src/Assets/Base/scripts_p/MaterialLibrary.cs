@@ -15,12 +15,12 @@ public class MaterialLibrary : UnityEngine.MonoBehaviour
 
     public static UnityEngine.Material GetHDMaterial(string materialName)
     {
-        string text = materialName.Substring(0,
+        string key = materialName.Substring(0,
             Prelude.get_length(materialName) - Prelude.get_length(" (Instance)"));
-        text = RuntimeServices.op_Addition(text, "@HD");
-        return !MaterialLibrary.materials.ContainsKey(text)
+        key = RuntimeServices.op_Addition(key, "@HD");
+        return !MaterialLibrary.materials.ContainsKey(key)
             ? null
-            : MaterialLibrary.materials[text] as UnityEngine.Material;
+            : MaterialLibrary.materials[key] as UnityEngine.Material;
     }
 
     public new void Main() { }
