@@ -7,9 +7,9 @@ public class Project : UnityEngine.MonoBehaviour
     public static string GetName()
     {
         string dataPath = UnityEngine.Application.dataPath;
-        UnityScript.Lang.Array array =
-            new UnityScript.Lang.Array(dataPath.Split(new char[] {(char) "/"[0]}));
-        return array[array.length - 2] as string;
+        UnityScript.Lang.Array folders =
+            new UnityScript.Lang.Array(dataPath.Split(new char[] {"/"[0]}));
+        return folders[folders.length - 2] as string;
     }
 
     public new void Main() { }
