@@ -44,14 +44,14 @@ public class Sprite : UnityEngine.ScriptableObject
         this.groupRect.y = y;
         while (w > 0)
         {
-            float value = w < this.cropRect.width ? w : this.cropRect.width;
-            this.groupRect.width = value;
+            float tileWidth = w < this.cropRect.width ? w : this.cropRect.width;
+            this.groupRect.width = tileWidth;
             UnityEngine.GUI.BeginGroup(this.groupRect);
             this.drawRect.width = this.texture.width;
             UnityEngine.GUI.DrawTexture(this.drawRect, this.texture);
             UnityEngine.GUI.EndGroup();
-            w -= value;
-            this.groupRect.x = this.groupRect.x + value;
+            w -= tileWidth;
+            this.groupRect.x = this.groupRect.x + tileWidth;
         }
         this.groupRect.width = this.cropRect.width;
     }
