@@ -27,13 +27,13 @@ public class Platform : UnityEngine.MonoBehaviour
         ((UnityEngine.Object) ((UnityEngine.Component) this).gameObject).name = "Platform";
         Platform.instance = this;
         this.SetPlatformFromBuildFlags();
-        bool flag = Platform.mac;
-        if (!flag)
+        bool computer = Platform.mac;
+        if (!computer)
         {
-            flag = Platform.windows;
+            computer = Platform.windows;
         }
 
-        Platform.computer = flag;
+        Platform.computer = computer;
         Platform.mobile = !Platform.computer;
         string text = !Platform.mac ? string.Empty : "Mac";
         text = !Platform.iPhone ? text : "iPhone";
