@@ -120,12 +120,11 @@ public class BetaKit : UnityEngine.MonoBehaviour
 
     private string SaveSnapshot()
     {
-        string text = null;
-        text = UnityEngine.Time.time.ToString("f2");
-        text = RuntimeServices.op_Addition(text, ".png");
-        UnityEngine.Application.CaptureScreenshot(RuntimeServices.op_Addition("../../", text));
-        UnityEngine.Debug.Log(text);
-        return text;
+        string fileName = UnityEngine.Time.time.ToString("f2");
+        fileName = RuntimeServices.op_Addition(fileName, ".png");
+        UnityEngine.Application.CaptureScreenshot(RuntimeServices.op_Addition("../../", fileName));
+        UnityEngine.Debug.Log(fileName);
+        return fileName;
     }
 
     public new void Main() { }
