@@ -213,8 +213,4 @@ public class Energy : MonoBehaviour
 		return state == EnergyStates.Done;
 	}
 	
-	public virtual void Main()
-	{
-	}
-	
 }

@@ -124,8 +124,4 @@ public class HUD : MonoBehaviour
 		this.showCheckpoints = showCheckpoints;
 	}
 	
-	public virtual void Main()
-	{
-	}
-	
 }

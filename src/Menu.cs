@@ -223,8 +223,4 @@ public class Menu : MonoBehaviour
 		return options;
 	}
 	
-	public virtual void Main()
-	{
-	}
-	
 }

@@ -339,8 +339,4 @@ public class MenuOption : MonoBehaviour
 	{
 	}
 	
-	public virtual void Main()
-	{
-	}
-	
 }

@@ -214,7 +214,4 @@ public class PlayerController : MonoBehaviour
 	{
 		flyAround = true;
 	}
-	public virtual void Main()
-	{
-	}
 }

@@ -29,7 +29,4 @@ public class ProjectorController : MonoBehaviour
 		position.y = y;
 		transform.position = position;
 	}
-	public virtual void Main()
-	{
-	}
 }

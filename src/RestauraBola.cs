@@ -15,7 +15,4 @@ public class RestauraBola : MonoBehaviour
 		var bolaScript = bola.GetComponent<Seguirbautista>();
 		if (bolaScript) bolaScript.Reset();
 	}
-	public virtual void Main()
-	{
-	}
 }

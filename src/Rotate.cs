@@ -10,7 +10,4 @@ public class Rotate : MonoBehaviour
 	{
 		transform.Rotate(0.073f, 0.3162f, 0.019f);
 	}
-	public virtual void Main()
-	{
-	}
 }

@@ -17,9 +17,6 @@ public class RuedaConfig : MonoBehaviour
 			animationState.speed = 3f;
 		}
 	}
-	public virtual void Main()
-	{
-	}
 }
 [Serializable]
 public class RunSoundAndAnimation : MonoBehaviour
@@ -34,8 +31,5 @@ public class RunSoundAndAnimation : MonoBehaviour
 		animation.Play();
 		soundFX.audio.Stop();
 		soundFX.audio.Play();
-	}
-	public virtual void Main()
-	{
 	}
 }

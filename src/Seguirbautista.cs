@@ -16,7 +16,4 @@ public class Seguirbautista : MonoBehaviour
 	{
 		transform.position = startPosition;
 	}
-	public virtual void Main()
-	{
-	}
 }

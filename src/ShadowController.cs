@@ -18,7 +18,4 @@ public class ShadowController : MonoBehaviour
 		position.y = y;
 		gameObject.transform.position = position;
 	}
-	public virtual void Main()
-	{
-	}
 }

@@ -19,7 +19,4 @@ public class ShadowControllerCalnonix : MonoBehaviour
 		position.y = y;
 		gameObject.transform.position = position;
 	}
-	public virtual void Main()
-	{
-	}
 }

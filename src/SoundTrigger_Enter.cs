@@ -18,7 +18,4 @@ public class SoundTrigger_Enter : MonoBehaviour
 			gameObject.audio.Play();
 		}
 	}
-	public virtual void Main()
-	{
-	}
 }

@@ -42,7 +42,4 @@ public class SwitchController : MonoBehaviour
 		particles.animation.Rewind();
 		particles.SetActive(false);
 	}
-	public virtual void Main()
-	{
-	}
 }

@@ -17,7 +17,4 @@ public class SyncSound : MonoBehaviour
 		gameObject.audio.pitch = (1 + pitchFactor * (UnityEngine.Random.value - 0.5f));
 		gameObject.audio.Play();
 	}
-	public virtual void Main()
-	{
-	}
 }

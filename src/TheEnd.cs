@@ -86,7 +86,4 @@ public class TheEnd : MonoBehaviour
 		GUI.DrawTexture(rcBottom, txBottom);
 		escapeKeyPressed = false;
 	}
-	public virtual void Main()
-	{
-	}
 }

@@ -59,7 +59,4 @@ public class ToberaController : MonoBehaviour
 		}
 		return -1;
 	}
-	public virtual void Main()
-	{
-	}
 }

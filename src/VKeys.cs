@@ -132,7 +132,4 @@ public class VKeys : MonoBehaviour
 				break;
 		}
 	}
-	public virtual void Main()
-	{
-	}
 }

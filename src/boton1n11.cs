@@ -53,7 +53,4 @@ public class boton1n11 : MonoBehaviour
 		enganche3.animation.Rewind();
 		wait = false;
 	}
-	public virtual void Main()
-	{
-	}
 }

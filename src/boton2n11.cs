@@ -54,7 +54,4 @@ public class boton2n11 : MonoBehaviour
 		enganche2.animation.Rewind();
 		wait = false;
 	}
-	public virtual void Main()
-	{
-	}
 }

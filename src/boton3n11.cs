@@ -25,7 +25,4 @@ public class boton3n11 : MonoBehaviour
 			yalohecho = true;
 		}
 	}
-	public virtual void Main()
-	{
-	}
 }

@@ -22,7 +22,4 @@ public class flachasazules : MonoBehaviour
 	{
 		other.gameObject.rigidbody.AddForce(transform.right * fuerza, ForceMode.Acceleration);
 	}
-	public virtual void Main()
-	{
-	}
 }

@@ -290,7 +290,6 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public void Main() { }
 		public static void print(object message) { Debug.Log(message); }
 	}
 

@@ -87,8 +87,6 @@ public class AreaController : UnityEngine.MonoBehaviour
         AreaController.UpdateVisibility();
     }
 
-    public new void Main() { }
-
     public static void UpdateVisibility()
     {
         if (!AreaController.enableUpdate) return;

@@ -7,6 +7,4 @@ public class AreaItem : UnityEngine.MonoBehaviour
     public bool excluded;
 
     public int mask;
-
-    public new void Main() { }
 }

@@ -25,6 +25,4 @@ public class Base : UnityEngine.MonoBehaviour
             UnityEngine.Debug.Log("Base ready.");
         }
     }
-
-    public new void Main() { }
 }

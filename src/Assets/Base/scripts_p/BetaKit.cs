@@ -126,6 +126,4 @@ public class BetaKit : UnityEngine.MonoBehaviour
         UnityEngine.Debug.Log(fileName);
         return fileName;
     }
-
-    public new void Main() { }
 }

@@ -67,6 +67,4 @@ public class Boot : UnityEngine.MonoBehaviour
                 break;
         }
     }
-
-    public new void Main() { }
 }

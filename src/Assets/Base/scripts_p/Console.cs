@@ -135,6 +135,4 @@ public class Console : UnityEngine.MonoBehaviour
 
         UnityEngine.GUI.EndScrollView();
     }
-
-    public new void Main() { }
 }

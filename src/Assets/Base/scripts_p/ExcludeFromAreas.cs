@@ -4,5 +4,4 @@ using Prelude = UnityScript.Lang.Extensions;
 [Serializable]
 public class ExcludeFromAreas : UnityEngine.MonoBehaviour
 {
-    public new void Main() { }
 }

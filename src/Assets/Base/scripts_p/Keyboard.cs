@@ -42,6 +42,4 @@ public class Keyboard : UnityEngine.MonoBehaviour
     {
         return UnityEngine.Input.anyKeyDown;
     }
-
-    public new void Main() { }
 }

@@ -22,6 +22,4 @@ public class MaterialLibrary : UnityEngine.MonoBehaviour
             ? null
             : MaterialLibrary.materials[key] as UnityEngine.Material;
     }
-
-    public new void Main() { }
 }

@@ -66,6 +66,4 @@ public class MaterialSwitcher : UnityEngine.MonoBehaviour
         MaterialSwitcher.switchDone = true;
         MaterialSwitcher.materialsHD = null;
     }
-
-    public new void Main() { }
 }

@@ -121,6 +121,4 @@ public class Mouse : UnityEngine.MonoBehaviour
         this.timeWithoutMovement = !hide ? this.inactivityThreshold : 0;
         hideCursorOnInactivity = hide;
     }
-
-    public new void Main() { }
 }

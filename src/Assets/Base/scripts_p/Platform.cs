@@ -47,6 +47,4 @@ public class Platform : UnityEngine.MonoBehaviour
     {
         Platform.windows = true;
     }
-
-    public new void Main() { }
 }

@@ -11,6 +11,4 @@ public class Project : UnityEngine.MonoBehaviour
             new UnityScript.Lang.Array(dataPath.Split(new char[] {"/"[0]}));
         return folders[folders.length - 2] as string;
     }
-
-    public new void Main() { }
 }

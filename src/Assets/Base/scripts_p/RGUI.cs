@@ -18,6 +18,4 @@ public class RGUI : UnityEngine.MonoBehaviour
     {
         return d * VScreen.ppu;
     }
-
-    public new void Main() { }
 }
