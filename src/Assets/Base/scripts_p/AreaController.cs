@@ -20,13 +20,13 @@ public class AreaController : UnityEngine.MonoBehaviour
 
     public virtual void Start()
     {
-        this.checkMask = (int) UnityEngine.Mathf.Pow(2f, (float) AreaController.areas.length);
+        this.checkMask = (int) UnityEngine.Mathf.Pow(2f, AreaController.areas.length);
         AreaController.areas.Push(this);
-        for (int num = 0; num < AreaController.gos.length; num++)
+        for (int i = 0; i < AreaController.gos.length; i++)
         {
-            UnityEngine.GameObject gameObject = AreaController.gos[num] as UnityEngine.GameObject;
+            UnityEngine.GameObject gameObject = AreaController.gos[i] as UnityEngine.GameObject;
             if (!(!gameObject.activeInHierarchy || gameObject == ((UnityEngine.Component) this).gameObject ||
-                  (bool) gameObject.camera || (bool) gameObject.light))
+                  gameObject.camera || gameObject.light))
             {
                 if (!(gameObject.GetComponent<AreaController>() != null ||
                       gameObject.GetComponent<ExcludeFromAreas>() != null))
@@ -91,9 +91,9 @@ public class AreaController : UnityEngine.MonoBehaviour
     {
         if (!AreaController.enableUpdate) return;
         if (AreaController.areasMask == 0) return;
-        for (int num = 0; num < AreaController.gos.length; num++)
+        for (int i = 0; i < AreaController.gos.length; i++)
         {
-            UnityEngine.GameObject gameObject = AreaController.gos[num] as UnityEngine.GameObject;
+            UnityEngine.GameObject gameObject = AreaController.gos[i] as UnityEngine.GameObject;
             AreaItem areaItem = gameObject.GetComponent<AreaItem>();
             if (!(areaItem == null || areaItem.excluded || areaItem.mask == 0))
             {
@@ -105,9 +105,9 @@ public class AreaController : UnityEngine.MonoBehaviour
     public static void ShowAllAreas()
     {
         AreaController.areasMask = 0;
-        for (int num = 0; num < AreaController.areas.length; num++)
+        for (int i = 0; i < AreaController.areas.length; i++)
         {
-            AreaController areaController = AreaController.areas[num] as AreaController;
+            AreaController areaController = AreaController.areas[i] as AreaController;
             AreaController.areasMask += areaController.checkMask;
         }
 
@@ -117,9 +117,9 @@ public class AreaController : UnityEngine.MonoBehaviour
     public static void ShowOnlyInitialAreas()
     {
         AreaController.areasMask = 0;
-        for (int num = 0; num < AreaController.areas.length; num++)
+        for (int i = 0; i < AreaController.areas.length; i++)
         {
-            AreaController areaController = AreaController.areas[num] as AreaController;
+            AreaController areaController = AreaController.areas[i] as AreaController;
             if (areaController.visibleAtStart)
             {
                 AreaController.areasMask += areaController.checkMask;

@@ -20,27 +20,27 @@ public class Boot : UnityEngine.MonoBehaviour
 
     public virtual bool RetinaHackRequired()
     {
-        bool flag = default(bool);
+        bool required = default(bool);
         if (!Platform.mac)
         {
-            flag = false;
+            required = false;
         }
         else
         {
             UnityEngine.Resolution[] resolutions = UnityEngine.Screen.resolutions;
-            flag = UnityEngine.Screen.fullScreen;
-            if (flag)
+            required = UnityEngine.Screen.fullScreen;
+            if (required)
             {
-                flag = Prelude.get_length(resolutions) > 0;
+                required = Prelude.get_length(resolutions) > 0;
             }
 
-            if (flag)
+            if (required)
             {
-                flag = resolutions[Prelude.get_length(resolutions) - 1].width > 2048;
+                required = resolutions[Prelude.get_length(resolutions) - 1].width > 2048;
             }
         }
 
-        return flag;
+        return required;
     }
 
     public virtual void Update()

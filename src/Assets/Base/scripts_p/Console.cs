@@ -38,7 +38,7 @@ public class Console : UnityEngine.MonoBehaviour
     public virtual void Awake()
     {
         UnityEngine.Object.DontDestroyOnLoad(this);
-        ((UnityEngine.Object) ((UnityEngine.Component) this).gameObject).name = "Console";
+        this.gameObject.name = "Console";
         Console.instance = this;
         UnityEngine.Application.RegisterLogCallback(this.HandleLog);
         string path = "Fonts/Arial15";

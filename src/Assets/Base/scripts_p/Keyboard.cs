@@ -17,7 +17,7 @@ public class Keyboard : UnityEngine.MonoBehaviour
     public virtual void Awake()
     {
         UnityEngine.Object.DontDestroyOnLoad(this);
-        ((UnityEngine.Object) ((UnityEngine.Component) this).gameObject).name = "Keyboard";
+        this.gameObject.name = "Keyboard";
         Keyboard.instance = this;
         UnityEngine.Debug.Log("Keyboard initialized");
     }

@@ -21,7 +21,7 @@ public class MaterialSwitcher : UnityEngine.MonoBehaviour
             MaterialSwitcher.switchDone = false;
         }
 
-        string name = ((UnityEngine.Object) this.material).name;
+        string name = this.material.name;
         bool materialIsHD = name.EndsWith("@HD");
         if (materialIsHD) materialIsHD = !this.materialHD;
         if (materialIsHD)

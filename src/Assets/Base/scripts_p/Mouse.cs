@@ -25,7 +25,7 @@ public class Mouse : UnityEngine.MonoBehaviour
     public virtual void Awake()
     {
         UnityEngine.Object.DontDestroyOnLoad(this);
-        ((UnityEngine.Object) ((UnityEngine.Component) this).gameObject).name = "Mouse";
+        this.gameObject.name = "Mouse";
         Mouse.instance = this;
         Mouse.currentPosition = new UnityEngine.Vector2(0, 0);
         Mouse.currentPosition.x = UnityEngine.Input.mousePosition.x;
@@ -80,24 +80,24 @@ public class Mouse : UnityEngine.MonoBehaviour
 
     public static bool Dragged()
     {
-        bool flag = Mouse.instance.buttonPressed;
-        if (flag)
+        bool dragged = Mouse.instance.buttonPressed;
+        if (dragged)
         {
-            flag = Mouse.currentPosition != Mouse.lastPosition;
+            dragged = Mouse.currentPosition != Mouse.lastPosition;
         }
 
-        return flag;
+        return dragged;
     }
 
     public static bool ButtonJustReleased()
     {
-        bool flag = !Mouse.instance.buttonPressed;
-        if (flag)
+        bool justReleased = !Mouse.instance.buttonPressed;
+        if (justReleased)
         {
-            flag = Mouse.instance.buttonWasPressed;
+            justReleased = Mouse.instance.buttonWasPressed;
         }
 
-        return flag;
+        return justReleased;
     }
 
     public static bool ButtonPressed()
@@ -107,13 +107,13 @@ public class Mouse : UnityEngine.MonoBehaviour
 
     public static bool ButtonJustPressed()
     {
-        bool flag = Mouse.instance.buttonPressed;
-        if (flag)
+        bool justPressed = Mouse.instance.buttonPressed;
+        if (justPressed)
         {
-            flag = !Mouse.instance.buttonWasPressed;
+            justPressed = !Mouse.instance.buttonWasPressed;
         }
 
-        return flag;
+        return justPressed;
     }
 
     public virtual void SetHideCursorOnInactivity(bool hide)

@@ -24,7 +24,7 @@ public class Platform : UnityEngine.MonoBehaviour
     public virtual void Awake()
     {
         UnityEngine.Object.DontDestroyOnLoad(this);
-        ((UnityEngine.Object) ((UnityEngine.Component) this).gameObject).name = "Platform";
+        this.gameObject.name = "Platform";
         Platform.instance = this;
         this.SetPlatformFromBuildFlags();
         bool computer = Platform.mac;
@@ -35,12 +35,12 @@ public class Platform : UnityEngine.MonoBehaviour
 
         Platform.computer = computer;
         Platform.mobile = !Platform.computer;
-        string text = !Platform.mac ? string.Empty : "Mac";
-        text = !Platform.iPhone ? text : "iPhone";
-        text = !Platform.iPad ? text : "iPad";
-        text = !Platform.windows ? text : "Windows";
-        text = !Platform.android ? text : "Android";
-        UnityEngine.Debug.Log(RuntimeServices.op_Addition("Platform initialized: ", text));
+        string platformName = !Platform.mac ? string.Empty : "Mac";
+        platformName = !Platform.iPhone ? platformName : "iPhone";
+        platformName = !Platform.iPad ? platformName : "iPad";
+        platformName = !Platform.windows ? platformName : "Windows";
+        platformName = !Platform.android ? platformName : "Android";
+        UnityEngine.Debug.Log(RuntimeServices.op_Addition("Platform initialized: ", platformName));
     }
 
     public virtual void SetPlatformFromBuildFlags()
