@@ -67,12 +67,12 @@ public class MenuSystem1 : MonoBehaviour
 		optionsEnterDuration = 1f;
 		levelsBackState = M1States.MainInit;
 		levelsEnterDuration = 1f;
-		Dictionary<object, object> dictionary = new Dictionary<object, object>();
-		dictionary.Add("time", 1f);
-		dictionary.Add("amount", 0.5f);
-		iTween.CameraFadeFrom(dictionary);
+		Dictionary<object, object> fadeArgs = new Dictionary<object, object>();
+		fadeArgs.Add("time", 1f);
+		fadeArgs.Add("amount", 0.5f);
+		iTween.CameraFadeFrom(fadeArgs);
 		Screen.showCursor = true;
-		if ((bool)Mouse.instance)
+		if (Mouse.instance)
 			Mouse.instance.SetHideCursorOnInactivity(false);
 	}
 
@@ -110,16 +110,16 @@ public class MenuSystem1 : MonoBehaviour
 				{
 					mainMenu.Draw();
 					menuOption = mainMenu.GetSelectedOption();
-					string text = (!menuOption) ? null : menuOption.GetId();
-					if (!(text == "MAIN_PLAY"))
+					string id = (!menuOption) ? null : menuOption.GetId();
+					if (!(id == "MAIN_PLAY"))
 					{
-						if (!(text == "MAIN_OPTIONS"))
+						if (!(id == "MAIN_OPTIONS"))
 						{
-							if (!(text == "MAIN_SCORES"))
+							if (!(id == "MAIN_SCORES"))
 							{
-								if (!(text == "MAIN_ABOUT"))
+								if (!(id == "MAIN_ABOUT"))
 								{
-									if (text == "MAIN_EXIT")
+									if (id == "MAIN_EXIT")
 									{
 										startTime = Time.realtimeSinceStartup;
 										iTween.CameraFadeTo(1f, 1f);
@@ -160,7 +160,7 @@ public class MenuSystem1 : MonoBehaviour
 				break;
 			case M1States.Quit:
 				{
-					if ((bool)Mouse.instance)
+					if (Mouse.instance)
 						Mouse.instance.SetHideCursorOnInactivity(false);
 					Screen.showCursor = false;
 					float elapsed = Time.realtimeSinceStartup - startTime;
@@ -208,14 +208,14 @@ public class MenuSystem1 : MonoBehaviour
 				{
 					optionsMenu.Draw();
 					menuOption = optionsMenu.GetSelectedOption();
-					string text = (!menuOption) ? null : menuOption.GetId();
-					if (!(text == "OPTIONS_CONTROL"))
+					string id = (!menuOption) ? null : menuOption.GetId();
+					if (!(id == "OPTIONS_CONTROL"))
 					{
-						if (!(text == "OPTIONS_MUSIC"))
+						if (!(id == "OPTIONS_MUSIC"))
 						{
-							if (!(text == "OPTIONS_FX"))
+							if (!(id == "OPTIONS_FX"))
 							{
-								if (text == "BACK")
+								if (id == "BACK")
 								{
 									optionsMenu.Exit();
 									state = M1States.OptionsExit;
@@ -246,10 +246,10 @@ public class MenuSystem1 : MonoBehaviour
 			case M1States.AboutInit:
 				aboutMenu.gameObject.SetActive(true);
 				aboutMenu.Enter();
-				Dictionary<object, object> dictionary = new Dictionary<object, object>();
-				dictionary.Add("time", 1f);
-				dictionary.Add("amount", 0.4f);
-				iTween.CameraFadeTo(dictionary);
+				Dictionary<object, object> dimFadeArgs = new Dictionary<object, object>();
+				dimFadeArgs.Add("time", 1f);
+				dimFadeArgs.Add("amount", 0.4f);
+				iTween.CameraFadeTo(dimFadeArgs);
 				if (!Game.instance.paused)
 					SaveState((int)state);
 				state = M1States.AboutEnter;
@@ -264,10 +264,10 @@ public class MenuSystem1 : MonoBehaviour
 				if (aboutMenu.Done())
 				{
 					aboutMenu.gameObject.SetActive(false);
-					Dictionary<object, object> dictionary2 = new Dictionary<object, object>();
-					dictionary2.Add("time", 1f);
-					dictionary2.Add("amount", 0);
-					iTween.CameraFadeTo(dictionary2);
+					Dictionary<object, object> clearFadeArgs = new Dictionary<object, object>();
+					clearFadeArgs.Add("time", 1f);
+					clearFadeArgs.Add("amount", 0);
+					iTween.CameraFadeTo(clearFadeArgs);
 					state = M1States.MainInit;
 				}
 				break;
@@ -275,8 +275,8 @@ public class MenuSystem1 : MonoBehaviour
 				{
 					aboutMenu.Draw();
 					menuOption = aboutMenu.GetSelectedOption();
-					string text = (!menuOption) ? null : menuOption.GetId();
-					if (text == "BACK")
+					string id = (!menuOption) ? null : menuOption.GetId();
+					if (id == "BACK")
 					{
 						aboutMenu.Exit();
 						state = M1States.AboutExit;
@@ -300,12 +300,12 @@ public class MenuSystem1 : MonoBehaviour
 				{
 					levelsMenu1.Draw();
 					menuOption = levelsMenu1.GetSelectedOption();
-					string text = (!menuOption) ? null : menuOption.GetId();
-					if (!(text == "BACK"))
+					string id = (!menuOption) ? null : menuOption.GetId();
+					if (!(id == "BACK"))
 					{
-						if (!(text == "NEXT"))
+						if (!(id == "NEXT"))
 						{
-							if (text == null)
+							if (id == null)
 								break;
 							menuOption2 = (menuOption as MenuOption2);
 							Game.instance.LoadLevel(menuOption2.level);
@@ -354,12 +354,12 @@ public class MenuSystem1 : MonoBehaviour
 				{
 					levelsMenu2.Draw();
 					menuOption = levelsMenu2.GetSelectedOption();
-					string text = (!menuOption) ? null : menuOption.GetId();
-					if (!(text == "BACK"))
+					string id = (!menuOption) ? null : menuOption.GetId();
+					if (!(id == "BACK"))
 					{
-						if (!(text == "NEXT"))
+						if (!(id == "NEXT"))
 						{
-							if (text == null)
+							if (id == null)
 								break;
 							menuOption2 = (menuOption as MenuOption2);
 							Game.instance.LoadLevel(menuOption2.level);
@@ -408,10 +408,10 @@ public class MenuSystem1 : MonoBehaviour
 				{
 					levelsMenu3.Draw();
 					menuOption = levelsMenu3.GetSelectedOption();
-					string text = (!menuOption) ? null : menuOption.GetId();
-					if (!(text == "BACK"))
+					string id = (!menuOption) ? null : menuOption.GetId();
+					if (!(id == "BACK"))
 					{
-						if (text == null)
+						if (id == null)
 							break;
 						menuOption2 = (menuOption as MenuOption2);
 						Game.instance.LoadLevel(menuOption2.level);
@@ -438,7 +438,7 @@ public class MenuSystem1 : MonoBehaviour
 				break;
 			case M1States.GameLoad:
 				Screen.showCursor = false;
-				if ((bool)Mouse.instance)
+				if (Mouse.instance)
 					Mouse.instance.SetHideCursorOnInactivity(false);
 				LevelLoader.instance.IsLevelLoaded();
 				break;

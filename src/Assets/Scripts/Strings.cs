@@ -50,23 +50,23 @@ public class Strings : MonoBehaviour {
 		for(int i=0; i<lines.Length; ++i)
 		{
 			string platform = null;
-			string line = lines [i] as string;
+			string line = lines [i];
 			string[] kv = line.Split("="[0]);
 			
-			string key = kv [0] as string;
+			string key = kv [0];
 			key = StringWithoutQuotes(key.Trim());
 			
 			if(kv.Length == 2)
 			{
-				string value = kv [1] as string;
+				string value = kv [1];
 				value = StringWithoutQuotes(value.Trim());
 				
 				string[] key_pair = key.Split("@"[0]);
 				
 				if(key_pair.Length == 2)
 				{
-					key = key_pair [0] as string;
-					platform = key_pair [1] as string;
+					key = key_pair [0];
+					platform = key_pair [1];
 					if(PlatformMatches (platform.ToLower()))
 					{
 						if(table.ContainsKey(key))
