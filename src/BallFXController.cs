@@ -85,10 +85,10 @@ public class BallFXController : MonoBehaviour {
 		// hacemos clic, no es la má´xima velocidad de la aceleración gravitatoria...
 		// esto para que si cae con mucha fuerza la bola en el plano que al botar no suene demasiado alto el sonido
 		if (collision.gameObject.layer == layerNumber) {
-			float ss = ds / volumeDivider;
-			ss = ss <= maxVolume ? ss : maxVolume;
+			float volume = ds / volumeDivider;
+			volume = volume <= maxVolume ? volume : maxVolume;
 			if (floorAudio.clip == clip) {
-				floorAudio.volume = ss;
+				floorAudio.volume = volume;
 				if (!floorAudio.isPlaying) {
 					floorAudio.Play();
 				}
@@ -96,7 +96,7 @@ public class BallFXController : MonoBehaviour {
 			else {
 				floorAudio.Stop();
 				floorAudio.clip = clip;
-		        floorAudio.volume = ss;
+		        floorAudio.volume = volume;
 		        floorAudio.loop = true;
 		        floorAudio.Play();
 			}

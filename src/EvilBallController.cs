@@ -156,10 +156,10 @@ public class EvilBallController : MonoBehaviour
 
 	public virtual bool ProposalIsSafe()
 	{
-		Vector3 vector = this.transform.position + this.propDirection;
-		Vector3 end = vector - this.vertDirection;
+		Vector3 start = this.transform.position + this.propDirection;
+		Vector3 end = start - this.vertDirection;
 		int layerMask = 256;
-		return Physics.Linecast(vector, end, layerMask);
+		return Physics.Linecast(start, end, layerMask);
 	}
 
 	public virtual void MoveToProposal()
@@ -178,10 +178,10 @@ public class EvilBallController : MonoBehaviour
 
 	public virtual bool DirectionIsSafe()
 	{
-		Vector3 vector = this.transform.position + this.rigidbody.velocity.normalized;
-		Vector3 end = vector - this.vertDirection;
+		Vector3 start = this.transform.position + this.rigidbody.velocity.normalized;
+		Vector3 end = start - this.vertDirection;
 		int layerMask = 256;
-		return Physics.Linecast(vector, end, layerMask);
+		return Physics.Linecast(start, end, layerMask);
 	}
 
 	public virtual void ResetTimer()
@@ -210,10 +210,10 @@ public class EvilBallController : MonoBehaviour
 
 	public virtual bool AttackIsSafe()
 	{
-		Vector3 vector = this.transform.position + this.attackDirection / 2f;
-		Vector3 end = vector - this.vertDirection;
+		Vector3 start = this.transform.position + this.attackDirection / 2f;
+		Vector3 end = start - this.vertDirection;
 		int layerMask = 256;
-		return Physics.Linecast(vector, end, layerMask);
+		return Physics.Linecast(start, end, layerMask);
 	}
 
 	public virtual void Attack()
