@@ -35,7 +35,7 @@ public class Preferences : ScriptableObject
 	{
 		if (!Platform.mac && !Platform.windows)
 		{
-			Input.multiTouchEnabled = !(instance.control == 0);
+			Input.multiTouchEnabled = !(instance.control == (int)MobileControls.Touchpad);
 		}
 	}
 }
