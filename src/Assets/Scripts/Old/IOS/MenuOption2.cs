@@ -139,7 +139,7 @@ public class MenuOption2 : MenuOption1 {
 				starRect.x = starsX;
 				Texture icon = (i < completedCheckpoints)?checkpointOn:checkpointOff;
 				GUI.DrawTexture (starRect, icon);
-				starsX += (30) * t;
+				starsX += 30 * t;
 			}
 
 			timeRect1.y = y + (13) * t;
@@ -173,17 +173,17 @@ public class MenuOption2 : MenuOption1 {
 		if (bottomAligned)
 			base.DrawIcon ();
 		else if (status.locked) {
-			SetIconOffsetX((!IsOddOption())?((30) * t):((225) * t));
+			SetIconOffsetX((!IsOddOption())?(30 * t):(225 * t));
 			base.DrawIcon ();
 			int crownsCount = GameStatus.instance.crownsLeft;
 			if (level == 18) {
-				kingRect.y = GetY() + (30) * t;
+				kingRect.y = GetY() + 30 * t;
 				crownsRect.y = kingRect.y + (4) * t;
-				float cw = crownsRect.width + (30) * t;
+				float cw = crownsRect.width + 30 * t;
 				string crownsString = "" + crownsCount;
 				float ts = crownsStyle.CalcSize(new GUIContent(crownsString)).x;
 				kingRect.x = GetX () + (130) * t + (cw / 2 - ts / 2);
-				crownsRect.x = kingRect.x + (30) * t;
+				crownsRect.x = kingRect.x + 30 * t;
 				GUI.DrawTexture (kingRect, kingOff);
 				crownsStyle.normal.textColor = crownsColor;
 				GUI.Label (crownsRect, crownsString, crownsStyle);
@@ -220,9 +220,9 @@ public class MenuOption2 : MenuOption1 {
 			if (isHead) {
 				float leftOffset = (!bottomAligned)?0:-334;
 				leftOffset = ((leftOffset * t));
-				SetOriginX(GetOriginX() - w2 - ((leftOffset)));
-				SetEndX(GetEndX() - w2 - hgap / 2 - ((leftOffset)));
-				SetLineWidth(((((hgap * 2) - (20 * t)))));
+				SetOriginX(GetOriginX() - w2 - leftOffset);
+				SetEndX(GetEndX() - w2 - hgap / 2 - leftOffset);
+				SetLineWidth(hgap * 2 - 20 * t);
 			} else {
 				float rightOffset = (!bottomAligned)?0:337;
 				rightOffset = ((rightOffset * t));
@@ -235,16 +235,16 @@ public class MenuOption2 : MenuOption1 {
 			if (!isHead) {
 				float leftOffset = (!bottomAligned)?0:335;
 				leftOffset = ((leftOffset * t));
-				SetOriginX(GetOriginX() - w2 - ((leftOffset)) - (650 * t));
-				SetEndX(GetEndX() - w2 - hgap / 2 - ((leftOffset)));
+				SetOriginX(GetOriginX() - w2 - leftOffset - (650 * t));
+				SetEndX(GetEndX() - w2 - hgap / 2 - leftOffset);
 			} else {
 				float rightOffset = (!bottomAligned)?0:335;
 				rightOffset = ((rightOffset * t));
 				SetOriginX(GetOriginX() + w2 + ((rightOffset)) - (650 * t));
 				SetEndX(GetEndX() + w2 + hgap / 2 + ((rightOffset)));
 				int lw = (hgap * 2) - (16 * t);
-				SetLineWidth(((((lw - (5 * t))))));
-				SetLineOffset(((((-lw + (5 * t))))));
+				SetLineWidth(lw - 5 * t);
+				SetLineOffset(-lw + 5 * t);
 			}
 		}
 		
