@@ -137,15 +137,14 @@ public class Countdown : MonoBehaviour
 				float alpha = (1f - elapsed * 2f >= 0f) ? (1f - elapsed * 2f) : 0f;
 				Color color = GUI.color;
 				color.a = alpha;
-				GUI.color = (color);
+				GUI.color = color;
 			}
 		}
 		else
 		{
-			float alpha = 0.5f;
 			Color color = GUI.color;
-			color.a = alpha;
-			GUI.color = (color);
+			color.a = 0.5f;
+			GUI.color = color;
 		}
 		if (this.state == CountdownStates.Counting || this.state == CountdownStates.Exit)
 		{
@@ -163,16 +162,14 @@ public class Countdown : MonoBehaviour
 		}
 		if (this.state == CountdownStates.Counting)
 		{
-			float alpha = 1f;
 			Color color = GUI.color;
-			color.a = alpha;
-			GUI.color = (color);
+			color.a = 1f;
+			GUI.color = color;
 			GUI.DrawTexture(this.rect, this.current);
 		}
-		float finalAlpha = 1f;
 		Color color2 = GUI.color;
-		color2.a = finalAlpha;
-		GUI.color = (color2);
+		color2.a = 1f;
+		GUI.color = color2;
 	}
 
 	public virtual void Enter()
