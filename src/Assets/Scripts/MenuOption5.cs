@@ -52,7 +52,7 @@ public class MenuOption5 : MenuOption
 	{
 		base.Awake();
 		SetupTextures();
-		cpRect = new Rect(0f, 0f, (float)cpOnTexture.width, (float)cpOnTexture.height);
+		cpRect = new Rect(0f, 0f, cpOnTexture.width, cpOnTexture.height);
 	}
 
 	public override void SetupTextures()
