@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class Checkpoints : MonoBehaviour
@@ -77,7 +76,7 @@ public class Checkpoints : MonoBehaviour
 		frontColor = new Color(1, 1, 1, 1);
 		shadowColor = new Color(0, 0, 0, 1);
 		style2 = new GUIStyle();
-		string fontName = RuntimeServices.op_Addition("Fonts/SpaceAge", !VScreen.retina ? "24" : "48");
+		string fontName = "Fonts/SpaceAge" + (!VScreen.retina ? "24" : "48");
 		style2.font = Resources.Load(fontName) as Font;
 		style2.normal.textColor = Color.white;
 		timeRect2 = new Rect(0, 14, 0, 0);

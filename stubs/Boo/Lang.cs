@@ -19,15 +19,6 @@ namespace Boo.Lang.Runtime
 {
 	public static class RuntimeServices
 	{
-		public static string op_Addition(string a, string b) { return a + b; }
-		public static string op_Addition(string a, object b) { return a + Text(b); }
-		public static string op_Addition(object a, string b) { return Text(a) + b; }
-
-		static string Text(object o)
-		{
-			return o is IFormattable f ? f.ToString(null, System.Globalization.CultureInfo.InvariantCulture) : o?.ToString();
-		}
-
 		// Numbers compare by value, whatever their types; bools and other objects by Equals.
 		public static bool EqualityOperator(object a, object b)
 		{

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityScript.Lang;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class AboutOption : MenuOption3
@@ -14,7 +13,7 @@ public class AboutOption : MenuOption3
 	public override void Awake ()
 	{
 		thisStyle = new GUIStyle();
-		string fontName = RuntimeServices.op_Addition("Fonts/SpaceAge", !VScreen.retina ? "30" : "60");
+		string fontName = "Fonts/SpaceAge" + (!VScreen.retina ? "30" : "60");
 		thisStyle.font = Resources.Load(fontName) as Font;
 		string txt = Strings.instance.Get(id);
 		textLines = (UnityScript.Lang.Array) txt.Split("$"[0]);

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class GameStatus : ScriptableObject
@@ -31,8 +30,8 @@ public class GameStatus : ScriptableObject
 		int loadedLevelNumber = GameSettings.instance.GetNumberForLevelName(Application.loadedLevelName);
 		bool isMenu = loadedLevelNumber == menuLevel;
 		string defaultData = string.Empty;
-		defaultData = RuntimeServices.op_Addition(defaultData, EncodeUInt(1));
-		defaultData = RuntimeServices.op_Addition(defaultData, DefaultLevelStatuses());
+		defaultData = defaultData + EncodeUInt(1);
+		defaultData = defaultData + DefaultLevelStatuses();
 		defaultData = Crypto.A1Encrypt(defaultData, encryptDict);
 		string data = PlayerPrefs.GetString(dataKey, defaultData);
 		if (data.Substring(0,1) != "0") data = Crypto.A1Decrypt(data, decryptDict);
@@ -69,25 +68,25 @@ public class GameStatus : ScriptableObject
 		string defaultData = string.Empty;
 		
 		LevelSettings settings = GameSettings.instance.GetSettingsForLevel(1);
-		defaultData = RuntimeServices.op_Addition(defaultData, "0000");
-		defaultData = RuntimeServices.op_Addition(defaultData, "0000");
-		defaultData = RuntimeServices.op_Addition(defaultData, "0000");
-		defaultData = RuntimeServices.op_Addition(defaultData, Utilities.EncodeUFloatAsString(settings.maxTime));
+		defaultData = defaultData + "0000";
+		defaultData = defaultData + "0000";
+		defaultData = defaultData + "0000";
+		defaultData = defaultData + Utilities.EncodeUFloatAsString(settings.maxTime);
 
 		for (int i = 0; i < GameSettings.instance.maxLevel - 1; i++)
 		{
 			settings = GameSettings.instance.GetSettingsForLevel(i + 2);
-			defaultData = RuntimeServices.op_Addition(defaultData, "0000");
-			defaultData = RuntimeServices.op_Addition(defaultData, "0001");
-			defaultData = RuntimeServices.op_Addition(defaultData, "0000");
-			defaultData = RuntimeServices.op_Addition(defaultData, Utilities.EncodeUFloatAsString(settings.maxTime));
+			defaultData = defaultData + "0000";
+			defaultData = defaultData + "0001";
+			defaultData = defaultData + "0000";
+			defaultData = defaultData + Utilities.EncodeUFloatAsString(settings.maxTime);
 		}
 		return defaultData;
 	}
 	
 	string EncodeUInt (int i)
 	{
-		return RuntimeServices.op_Addition(string.Empty, i).PadLeft(4, "0"[0]);
+		return (string.Empty + i).PadLeft(4, "0"[0]);
 	}
 	
 	int GetInt (string data, int index)
@@ -103,7 +102,7 @@ public class GameStatus : ScriptableObject
 		{
 			LevelStatus levelStatus = levels[i] as LevelStatus;
 			string levelCode = levelStatus.Encode();
-			data = RuntimeServices.op_Addition(data, levelCode);
+			data = data + levelCode;
 		}
 		return data;
 	}
@@ -111,8 +110,8 @@ public class GameStatus : ScriptableObject
 	public virtual void Save ()
 	{
 		string data = string.Empty;
-		data = RuntimeServices.op_Addition(data, EncodeUInt(currentLevel));
-		data = RuntimeServices.op_Addition(data, EncodeLevelStatuses());
+		data = data + EncodeUInt(currentLevel);
+		data = data + EncodeLevelStatuses();
 		data = Crypto.A1Encrypt(data, encryptDict);
 		PlayerPrefs.SetString(dataKey, data);
 		PlayerPrefs.Save();

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -61,7 +60,7 @@ public class MenuOption4 : MenuOption
 		base.Start();
 		SetupTextures();
 		timeStyle = new GUIStyle();
-		string fontPath = RuntimeServices.op_Addition("Fonts/SpaceAge", !VScreen.retina ? "46" : "92");
+		string fontPath = "Fonts/SpaceAge" + (!VScreen.retina ? "46" : "92");
 		timeStyle.font = (Resources.Load(fontPath) as Font);
 		timeColor1 = new Color(1f, 1f, 1f, 1f);
 		timeColor2 = Utilities.NewColorRGB(131, 144, 156);
@@ -129,7 +128,7 @@ public class MenuOption4 : MenuOption
 		int kingShift = (!crowned) ? 0 : (-30 * ppu);
 		string sign = (!(diffTime <= 0f)) ? "+" : "-";
 		sign = ((diffTime != 0f) ? sign : string.Empty);
-		timeString2 = RuntimeServices.op_Addition(sign, Utilities.PreciseRaceTimeToString(Mathf.Abs(diffTime)));
+		timeString2 = sign + Utilities.PreciseRaceTimeToString(Mathf.Abs(diffTime));
 		timeString2 = timeString2.Substring(0, timeString2.Length - 1);
 		timeRect2.y = y + 21 * ppu;
 		float timesWidth = time1Size.x + timeStyle.CalcSize(new GUIContent(timeString2)).x + 10 * ppu;

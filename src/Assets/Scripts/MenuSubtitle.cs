@@ -30,7 +30,7 @@ public class MenuSubtitle : MenuOption
 		if (titleStyle == null)
 		{
 			titleStyle = new GUIStyle();
-			string name = RuntimeServices.op_Addition("Fonts/SpaceAge", !VScreen.retina ? "30" : "60");
+			string name = "Fonts/SpaceAge" + (!VScreen.retina ? "30" : "60");
 			titleStyle.font = (Resources.Load(name) as Font);
 		}
 		if (style == null)
@@ -71,7 +71,7 @@ public class MenuSubtitle : MenuOption
 			if (levelStatus.locked)
 			{
 				string text = Strings.instance.Get(GetId());
-				SetText(text.Replace("%nl", RuntimeServices.op_Addition(string.Empty, currentLevel + 1)));
+				SetText(text.Replace("%nl", string.Empty + (currentLevel + 1)));
 			}
 			else
 				SetText(string.Empty);
@@ -99,7 +99,7 @@ public class MenuSubtitle : MenuOption
 			if (GameStatus.instance.crownsLeft == 0)
 			{
 				text = Strings.instance.Get(GetId());
-				SetText(text.Replace("%nl", RuntimeServices.op_Addition(string.Empty, maxLevel)));
+				SetText(text.Replace("%nl", string.Empty + maxLevel));
 				lastLevelUnlocked = true;
 			}
 			Vector2 size = style.CalcSize(new GUIContent(GetText()));

@@ -121,8 +121,8 @@ public class BetaKit : UnityEngine.MonoBehaviour
     private string SaveSnapshot()
     {
         string fileName = UnityEngine.Time.time.ToString("f2");
-        fileName = RuntimeServices.op_Addition(fileName, ".png");
-        UnityEngine.Application.CaptureScreenshot(RuntimeServices.op_Addition("../../", fileName));
+        fileName = fileName + ".png";
+        UnityEngine.Application.CaptureScreenshot("../../" + fileName);
         UnityEngine.Debug.Log(fileName);
         return fileName;
     }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 using Prelude = UnityScript.Lang.Extensions;
 [Serializable]
@@ -17,7 +16,7 @@ public class MaterialLibrary : UnityEngine.MonoBehaviour
     {
         string key = materialName.Substring(0,
             Prelude.get_length(materialName) - Prelude.get_length(" (Instance)"));
-        key = RuntimeServices.op_Addition(key, "@HD");
+        key = key + "@HD";
         return !MaterialLibrary.materials.ContainsKey(key)
             ? null
             : MaterialLibrary.materials[key] as UnityEngine.Material;

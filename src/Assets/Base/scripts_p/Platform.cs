@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 using Prelude = UnityScript.Lang.Extensions;
 [Serializable]
@@ -40,7 +39,7 @@ public class Platform : UnityEngine.MonoBehaviour
         platformName = !Platform.iPad ? platformName : "iPad";
         platformName = !Platform.windows ? platformName : "Windows";
         platformName = !Platform.android ? platformName : "Android";
-        UnityEngine.Debug.Log(RuntimeServices.op_Addition("Platform initialized: ", platformName));
+        UnityEngine.Debug.Log("Platform initialized: " + platformName);
     }
 
     public virtual void SetPlatformFromBuildFlags()
