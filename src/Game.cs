@@ -184,7 +184,7 @@ public class Game : ScriptableObject
 		iTween.CameraFadeTo(this.exitPauseFadeArgs);
 	}
 
-	public virtual void FadeToHalfBlack2()
+	public virtual void FadeFromHalfBlack()
 	{
 		iTween.CameraFadeFrom(this.enterPauseFadeArgs);
 	}
