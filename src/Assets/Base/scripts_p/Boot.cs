@@ -1,6 +1,5 @@
 using System;
 using UnityScript.Lang;
-using Prelude = UnityScript.Lang.Extensions;
 [Serializable]
 public class Boot : UnityEngine.MonoBehaviour
 {
@@ -31,12 +30,12 @@ public class Boot : UnityEngine.MonoBehaviour
             required = UnityEngine.Screen.fullScreen;
             if (required)
             {
-                required = Prelude.get_length(resolutions) > 0;
+                required = Extensions.get_length(resolutions) > 0;
             }
 
             if (required)
             {
-                required = resolutions[Prelude.get_length(resolutions) - 1].width > 2048;
+                required = resolutions[Extensions.get_length(resolutions) - 1].width > 2048;
             }
         }
 

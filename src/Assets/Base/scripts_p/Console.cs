@@ -1,7 +1,6 @@
 using System;
 using Boo.Lang.Runtime;
 using UnityScript.Lang;
-using Prelude = UnityScript.Lang.Extensions;
 [Serializable]
 public class Console : UnityEngine.MonoBehaviour
 {

@@ -1,18 +1,17 @@
 using System;
 using System.Collections;
 using UnityScript.Lang;
-using Prelude = UnityScript.Lang.Extensions;
 [Serializable]
 public class Crypto : UnityEngine.ScriptableObject
 {
     public static string A1Encrypt(string s, Hashtable d)
     {
         string encrypted = string.Empty;
-        for (int i = 0; i < Prelude.get_length(s); i++)
+        for (int i = 0; i < Extensions.get_length(s); i++)
         {
             string digit = s.Substring(i, 1);
             string codes = d[digit] as string;
-            int pick = UnityEngine.Mathf.FloorToInt(UnityEngine.Random.value * Prelude.get_length(codes));
+            int pick = UnityEngine.Mathf.FloorToInt(UnityEngine.Random.value * Extensions.get_length(codes));
             encrypted = encrypted + codes.Substring(pick, 1);
         }
 
@@ -22,7 +21,7 @@ public class Crypto : UnityEngine.ScriptableObject
     public static string A1Decrypt(string s, Hashtable d)
     {
         string decrypted = string.Empty;
-        for (int i = 0; i < Prelude.get_length(s); i++)
+        for (int i = 0; i < Extensions.get_length(s); i++)
         {
             string code = s.Substring(i, 1);
             string digit = d[code] as string;
@@ -36,11 +35,11 @@ public class Crypto : UnityEngine.ScriptableObject
     {
         Hashtable hashtable = new Hashtable();
         string digits = "0123456789";
-        for (int n = 0; n < Prelude.get_length(digits); n++)
+        for (int n = 0; n < Extensions.get_length(digits); n++)
         {
             string digit = digits.Substring(n, 1);
             string codes = d[digit] as string;
-            for (int i = 0; i < Prelude.get_length(codes); i++)
+            for (int i = 0; i < Extensions.get_length(codes); i++)
             {
                 string key = codes.Substring(i, 1);
                 hashtable.Add(key, digit);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityScript.Lang;
-using Prelude = UnityScript.Lang.Extensions;
 [Serializable]
 public class MaterialLibrary : UnityEngine.MonoBehaviour
 {
@@ -15,7 +14,7 @@ public class MaterialLibrary : UnityEngine.MonoBehaviour
     public static UnityEngine.Material GetHDMaterial(string materialName)
     {
         string key = materialName.Substring(0,
-            Prelude.get_length(materialName) - Prelude.get_length(" (Instance)"));
+            Extensions.get_length(materialName) - Extensions.get_length(" (Instance)"));
         key = key + "@HD";
         return !MaterialLibrary.materials.ContainsKey(key)
             ? null

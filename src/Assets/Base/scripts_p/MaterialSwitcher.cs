@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityScript.Lang;
-using Prelude = UnityScript.Lang.Extensions;
 [Serializable]
 public class MaterialSwitcher : UnityEngine.MonoBehaviour
 {
@@ -26,7 +25,7 @@ public class MaterialSwitcher : UnityEngine.MonoBehaviour
         if (materialIsHD) materialIsHD = !this.materialHD;
         if (materialIsHD)
         {
-            name = name.Substring(0, Prelude.get_length(name) - Prelude.get_length("@HD"));
+            name = name.Substring(0, Extensions.get_length(name) - Extensions.get_length("@HD"));
             MaterialSwitcher.materialsHD.Add(name, this.material);
             return;
         }
@@ -38,7 +37,7 @@ public class MaterialSwitcher : UnityEngine.MonoBehaviour
     public static UnityEngine.Material GetHDMaterial(string materialName)
     {
         string key = materialName.Substring(0,
-            Prelude.get_length(materialName) - Prelude.get_length(" (Instance)"));
+            Extensions.get_length(materialName) - Extensions.get_length(" (Instance)"));
         return !MaterialSwitcher.materialsHD.ContainsKey(key)
             ? null
             : MaterialSwitcher.materialsHD[key] as UnityEngine.Material;
