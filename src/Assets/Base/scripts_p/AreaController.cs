@@ -24,7 +24,7 @@ public class AreaController : UnityEngine.MonoBehaviour
         for (int i = 0; i < AreaController.gos.length; i++)
         {
             UnityEngine.GameObject gameObject = AreaController.gos[i] as UnityEngine.GameObject;
-            if (!(!gameObject.activeInHierarchy || gameObject == ((UnityEngine.Component) this).gameObject ||
+            if (!(!gameObject.activeInHierarchy || gameObject == this.gameObject ||
                   gameObject.camera || gameObject.light))
             {
                 if (!(gameObject.GetComponent<AreaController>() != null ||

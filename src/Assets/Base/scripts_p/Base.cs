@@ -20,7 +20,7 @@ public class Base : UnityEngine.MonoBehaviour
             UnityEngine.Object.Instantiate(this.mousePrefab);
             UnityEngine.Object.Instantiate(this.keyboardPrefab);
             UnityEngine.Object.Instantiate(this.stringsPrefab);
-            ((UnityEngine.Component) this).gameObject.SetActive(false);
+            this.gameObject.SetActive(false);
             UnityEngine.Debug.Log("Base ready.");
         }
     }

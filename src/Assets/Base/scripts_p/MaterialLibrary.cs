@@ -8,7 +8,7 @@ public class MaterialLibrary : UnityEngine.MonoBehaviour
 
     public static void AddHDMaterial(UnityEngine.Material material)
     {
-        MaterialLibrary.materials.Add(((UnityEngine.Object) material).name, material);
+        MaterialLibrary.materials.Add(material.name, material);
     }
 
     public static UnityEngine.Material GetHDMaterial(string materialName)
