@@ -34,6 +34,13 @@ public class DeathTests
 	}
 
 	[Fact]
+	public void CheckpointsStartWhenTheHudHasNoCheckpointCounter()
+	{
+		using var play = LevelTests.Level1(null, true, go => { if (go.name == "Checkpoints") go.SetActive(false); });
+		Assert.DoesNotContain("error:", play.Log);
+	}
+
+	[Fact]
 	public void HardHitsTakeEnergyAndLeavingTheLevelExplodesTheBallTillAClick()
 	{
 		using var play = LevelTests.Level1();

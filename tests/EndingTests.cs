@@ -32,6 +32,16 @@ public class EndingTests
 	}
 
 	[Fact]
+	public void ABallThatFallsOnTheGoalsCentreStaysThere()
+	{
+		using var play = LevelTests.Level1();
+		PlayerController.instance.Target().transform.position = new Vector3(0, 0, 50);
+		play.Do("wait 1");
+		Assert.Contains("completed=true", play.Do("status"));
+		Assert.Equal(50, PlayerController.instance.Target().transform.position.z, 2);
+	}
+
+	[Fact]
 	public void AtTimeOutTheFailedMenuShowsAndExitGoesToTheMenu()
 	{
 		using var play = LevelTests.Level1();

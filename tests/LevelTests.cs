@@ -5,10 +5,11 @@ using Xunit;
 public class LevelTests
 {
 	// A fresh start that chooses level 1 from the menu; with play, a key ends the flyby and the
-	// countdown runs out.
-	public static Play Level1(string prefsText = null, bool play = true)
+	// countdown runs out; wake changes the level's objects before they wake.
+	public static Play Level1(string prefsText = null, bool play = true, System.Action<GameObject> wake = null)
 	{
 		var p = new Play(prefsText);
+		Host.beforeWake += wake;
 		p.Do("wait 4");
 		p.Click("PLAY");
 		p.Do("wait 2");
@@ -57,6 +58,14 @@ public class LevelTests
 		Assert.Equal(Ball, CameraController2.instance.CamRef().transform.position);
 		Assert.Equal(Ball - new Vector3(0, 0.15f, 0), GameObject.Find("Trail").transform.position);
 		Assert.Equal(Ball - new Vector3(0, 0.25f, 0), GameObject.Find("Shadow").transform.position);
+	}
+
+	[Fact]
+	public void ALiftedFingerIsUpInTheFrameItLifts()
+	{
+		using var play = new Play();
+		play.Do("wait 4", "touch 700 500", "untouch");
+		Assert.True(VScreen.FingerJustUp());
 	}
 
 	[Fact]

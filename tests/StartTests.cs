@@ -1,3 +1,5 @@
+using System.IO;
+using UnityEngine;
 using Xunit;
 
 public class StartTests
@@ -11,5 +13,17 @@ public class StartTests
 			Assert.Contains(line, play.Log);
 		Assert.Equal(new[] { "PLAY", "OPTIONS", "SCORES", "ABOUT", "EXIT" }, play.Labels);
 		Assert.Contains("scene=Menu", play.Do("status"));
+	}
+
+	[Fact]
+	public void ATranslationMayHoldAnEqualsSign()
+	{
+		using var play = new Play();
+		string file = Path.Combine(Resources.folder, "Languages", "Test.txt");
+		File.WriteAllText(file, "SUM = \"1 + 1 = 2\"\n");
+		Strings.instance.testLanguage = "Test";
+		Strings.instance.Awake();
+		File.Delete(file);
+		Assert.Equal("1 + 1 = 2", Strings.instance.Get("SUM"));
 	}
 }

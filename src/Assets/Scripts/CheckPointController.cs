@@ -29,7 +29,7 @@ public class CheckPointController : MonoBehaviour {
 	public virtual void Start()
 	{
 		GameObject CPHud = GameObject.Find("HUD/Checkpoints");
-		if(CPHud.activeInHierarchy)
+		if(CPHud && CPHud.activeInHierarchy)
 		{
 			checkpoints = CPHud.GetComponent( typeof(Checkpoints) ) as Checkpoints;
 			

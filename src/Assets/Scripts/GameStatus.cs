@@ -217,7 +217,7 @@ public class GameStatus : ScriptableObject
 	{
 		GameSettings gs = GameSettings.instance;
 		int maxLevel = gs.maxLevel;
-		for (int i = 0; i < maxLevel - 1; i++)
+		for (int i = 0; i < maxLevel; i++)
 		{
 			LevelSettings ls = gs.GetSettingsForLevel (i + 1);
 			LevelStatus lst = GetStatusForLevelNumber (i + 1);

@@ -37,7 +37,7 @@ public class GoalController : MonoBehaviour
 				p0.y = p1.y;
 				Vector3 a = p0 - p1;
 				float d = a.magnitude;
-				player.rigidbody.AddForce(1000 * a / d * d);
+				if (d > 0) player.rigidbody.AddForce(1000 * a / d * d);
 				player.rigidbody.velocity = Vector3.zero;
 				float t = Time.time - startTime;
 				if (t >= 1)

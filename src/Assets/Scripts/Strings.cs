@@ -51,7 +51,7 @@ public class Strings : MonoBehaviour {
 		{
 			string platform = null;
 			string line = lines [i];
-			string[] kv = line.Split("="[0]);
+			string[] kv = line.Split(new char[] {"="[0]}, 2);
 			
 			string key = kv [0];
 			key = StringWithoutQuotes(key.Trim());

@@ -108,7 +108,7 @@ public class VScreen : MonoBehaviour {
 		{
 			Touch touch = Input.touches[0];
 		
-			if(touch.phase != TouchPhase.Canceled)
+			if(touch.phase != TouchPhase.Canceled && touch.phase != TouchPhase.Ended)
 				return true;
 		}
 		return false;
@@ -120,7 +120,7 @@ public class VScreen : MonoBehaviour {
 		{
 			Touch touch = Input.touches[0];
 		
-			if(touch.phase != TouchPhase.Canceled)
+			if(touch.phase != TouchPhase.Canceled && touch.phase != TouchPhase.Ended)
 				return false;
 		}
 		return true;
