@@ -45,7 +45,7 @@ public class ActiveRecursivelyOnTarget : MonoBehaviour {
 		Transform tgo;
 		foreach (object child in parent) {
 			tgo = child as Transform;
-			if (tgo.gameObject != null && tgo.gameObject.activeInHierarchy == true) {
+			if (tgo.gameObject != null) {
 				SetActiveRecursively(tgo, active_p);
 				tgo.gameObject.SetActive(active_p);
 			}

@@ -78,6 +78,7 @@ public class FXController : MonoBehaviour
 		audioSource.mute = (Preferences.instance.fx == 1);
 		audioSource.panLevel = 0f;
 		audioSource.Play();
+		UnityEngine.Object.Destroy(gameObject, clip ? clip.length : 0f);
 	}
 
 	public virtual void OnTriggerEnter(Collider other)

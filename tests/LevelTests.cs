@@ -37,6 +37,8 @@ public class LevelTests
 		Assert.True(HUD.instance.timer.GetTimeLeft() < 60);
 		Assert.Equal("Music.levelClip", MusicController.instance.audio.clip.name);
 		Assert.Contains("100%", play.Labels);
+		play.Do("wait 2");
+		Assert.DoesNotContain(Host.Objects, o => o.name == "One shot audio" && o.audio != FXController.gamefxAudio);
 	}
 
 	[Theory]

@@ -147,7 +147,10 @@ public class MechanismTests
 		Assert.Equal("Texture_wood.texture", TextureLibrary.instance.GetTexture("wood").name);
 		Assert.Null(TextureLibrary.instance.GetTexture("stone"));
 		Assert.Contains("error: No texture with id 'stone' found.", play.Log);
-		Assert.False(Get("SoloMac").activeSelf || Get("SoloMoviles").activeSelf || Get("Cartel").activeInHierarchy);
+		Assert.False(Get("SoloMac").activeSelf || Get("SoloMoviles").activeSelf || Get("Cartel").activeSelf);
+		var mobile = Get("SoloMoviles");
+		mobile.GetComponent<ActiveRecursivelyOnTarget>().SetActiveRecursively(mobile.transform, true);
+		Assert.True(Get("Cartel").activeInHierarchy);
 		Assert.True(Get("SoloOrdenador").activeSelf);
 	}
 

@@ -13,6 +13,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static bool building;
 		static readonly List<Object> toDestroy = new List<Object>();
+		static readonly List<KeyValuePair<Object, float>> delayed = new List<KeyValuePair<Object, float>>();
 		static readonly List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		static int pendingLevel = -1;
@@ -73,6 +74,7 @@ namespace UnityEngine
 				DestroyNow(go);
 			objects.Clear();
 			toDestroy.Clear();
+			delayed.Clear();
 			pendingLevel = -1;
 			loadedLevel = -1;
 			quit = false;
@@ -98,6 +100,11 @@ namespace UnityEngine
 			Broadcast("Update");
 			Broadcast("LateUpdate");
 			GUI.RunEvents();
+			foreach (var due in delayed.Where(d => d.Value <= Time.time).ToList())
+			{
+				delayed.Remove(due);
+				Destroy(due.Key);
+			}
 			foreach (var obj in toDestroy.ToArray())
 				DestroyNow(obj);
 			toDestroy.Clear();
@@ -219,6 +226,12 @@ namespace UnityEngine
 		{
 			if ((object)obj != null && !toDestroy.Contains(obj))
 				toDestroy.Add(obj);
+		}
+
+		// Destroys after that much game time, at the end of a frame.
+		internal static void Destroy(Object obj, float t)
+		{
+			delayed.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
 		}
 
 		internal static void DestroyNow(Object obj)

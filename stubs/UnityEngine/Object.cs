@@ -57,7 +57,7 @@ namespace UnityEngine
 		}
 
 		public static void Destroy(Object obj) { Host.Destroy(obj); }
-		public static void Destroy(Object obj, float t) { Host.Destroy(obj); }
+		public static void Destroy(Object obj, float t) { Host.Destroy(obj, t); }
 		public static void DestroyImmediate(Object obj) { Host.DestroyNow(obj); }
 
 		public static void DontDestroyOnLoad(Object target)
