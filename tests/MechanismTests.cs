@@ -126,7 +126,7 @@ public class MechanismTests
 	[Fact]
 	public void PropsTurnAndPlayAndTheLevelTakesHdMaterialsTexturesAndTheWindowsObjects()
 	{
-		using var play = LevelTests.Level1(null, false);
+		using var play = LevelTests.Level1(null, false, go => { if (go.name == "Pared") go.renderer.sharedMaterials = new[] { go.renderer.sharedMaterial, go.renderer.sharedMaterial }; });
 		Transform mill = Get("Molinete").transform, light = Get("Luz").transform;
 		Quaternion millStart = mill.rotation, lightStart = light.rotation;
 		play.Do("wait 1");
@@ -143,7 +143,7 @@ public class MechanismTests
 		hammer.SendMessage("sonidoPlay");
 		Assert.True(hammer.audio.isPlaying);
 		Assert.InRange(hammer.audio.pitch, 0.9f, 1.1f);
-		Assert.Equal("Metal HD", Get("Pared").renderer.material.name);
+		Assert.Equal(new[] { "Metal HD", "Metal HD" }, Get("Pared").renderer.materials.Select(m => m.name));
 		Assert.Equal("Texture_wood.texture", TextureLibrary.instance.GetTexture("wood").name);
 		Assert.Null(TextureLibrary.instance.GetTexture("stone"));
 		Assert.Contains("error: No texture with id 'stone' found.", play.Log);

@@ -50,5 +50,7 @@ public class OverlayTests
 		Assert.DoesNotContain("SCREENSHOT SAVED", play.Labels);
 		Assert.Contains("SCREENSHOT SAVED", play.Do("wait 1", "screen"));
 		Assert.DoesNotContain("SCREENSHOT SAVED", play.Do("wait 2.5", "screen"));
+		Host.Objects.First(o => o.name == "BetaKit").GetComponent<BetaKit>().betamark = "RELEASE CANDIDATE";
+		Assert.Contains("label 1420 0 20 900 RELEASE CANDIDATE", play.Do("frames 1", "screen"));
 	}
 }

@@ -64,7 +64,7 @@ public class BetaKit : UnityEngine.MonoBehaviour
         UnityEngine.GUI.skin.font = font;
         UnityEngine.GUI.skin.settings.cursorFlashSpeed = 1;
         UnityEngine.GUIUtility.RotateAroundPivot(270, this.pivot);
-        UnityEngine.GUI.Label(this.betaRect, "© 2019 CONTOSO STUDIO - BETA VERSION - ONLY FOR TESTING PURPOSES", this.style);
+        UnityEngine.GUI.Label(this.betaRect, this.betamark, this.style);
         UnityEngine.GUIUtility.RotateAroundPivot(-270, this.pivot);
         UnityEngine.GUI.color = UnityEngine.Color.white;
         if (this.showMessage)

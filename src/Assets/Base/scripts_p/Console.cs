@@ -96,7 +96,7 @@ public class Console : UnityEngine.MonoBehaviour
         }
     }
 
-    public virtual void OnDestrroy()
+    public virtual void OnDestroy()
     {
         UnityEngine.Application.RegisterLogCallback(null);
     }

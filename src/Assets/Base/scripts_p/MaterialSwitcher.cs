@@ -58,8 +58,9 @@ public class MaterialSwitcher : UnityEngine.MonoBehaviour
             {
                 UnityEngine.Material hDMaterial =
                     MaterialSwitcher.GetHDMaterial(materials[j].name);
-                if (hDMaterial) gameObject.renderer.material = hDMaterial;
+                if (hDMaterial) materials[j] = hDMaterial;
             }
+            gameObject.renderer.materials = materials;
         }
 
         MaterialSwitcher.switchDone = true;
